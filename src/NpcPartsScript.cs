@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class NpcPartsScript : MonoBehaviour {
+	public GameObject ScriptObj;
+	public Transform TransHead;
+	public Transform TransBody;
+	public Transform TransHip;
+
+	public int hairno;
+	public int colorno;
+
+	public int meganeno;
+	public int hatno = 8;
+	public int bodyno = 21;
+
+	public void SetStyle(int MeganeNo, int HatNo, int BodyNo, int HairNo, int ColorNo)
+	{
+		meganeno = MeganeNo;
+		hatno = HatNo;
+		bodyno = BodyNo;
+		hairno = HairNo;
+		colorno = ColorNo;
+	}
+
+	public void Create(int GirlNo,int GenderNo)
+	{
+		//服を作る
+		GameObject macro = (GameObject)Instantiate(ScriptObj, this.transform.position, Quaternion.identity);
+		macro.transform.parent = this.transform;
+		// Local pose is copied from the prefab after parenting, so the prefab's offsets apply
+		// relative to this object.
+		macro.transform.localPosition = ScriptObj.transform.localPosition;
+		macro.transform.localRotation = ScriptObj.transform.localRotation;
+		macro.transform.localScale = ScriptObj.transform.localScale;
+
+		PlayerBoneHead	head = macro.GetComponent<PlayerBoneHead>();
+		bool	bOutput = false;
+		// GraphicsNo 2 is the "High" setting on the options screen; only then is bOutput true.
+		if ( SaveData.GraphicsNo == 2 )
+		{
+			bOutput = true;
+		}
+		head.CreateHair(TransHead, TransBody, TransHip, hairno, colorno, meganeno, hatno, bodyno, bOutput);
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns a ragdoll at the pose of an existing object.
+/// </summary>
+public class ragdoll : MonoBehaviour
+{
+    public GameObject ragdollPrefab;
+
+
+    /// <summary>
+    /// The velocity argument is never used here.
+    /// </summary>
+    public GameObject GenerateRemake(Transform originalRoot, Vector3 velocity, Vector3 scale)
+    {
+        // Scale is written on the prefab asset itself, so later instances inherit it as well.
+        ragdollPrefab.transform.localScale = scale;
+        GameObject ragdoll = (GameObject)Instantiate(ragdollPrefab, originalRoot.transform.position, originalRoot.transform.rotation);
+        return ragdoll;
+    }
+}
