@@ -4,8 +4,6 @@ using UnityEngine.SceneManagement;
 using System;
 
 using GoogleMobileAds.Api;
-using Velnotia.Notifications;
-using Velnotia.Inappurchase;
 using Velnotia;
 
 using UnityEngine.Advertisements;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
-using Velnotia.Notifications;
 using UnityEngine.Events;
 
 /// <summary>

@@ -1237,9 +1237,9 @@ public class GirlAI : MonoBehaviour
 		timeState = GameMgr.GetTimeState();
 
 		// 朝
-		if( timeState == GameMgr.State.Open )
+		if( timeState == GameMgr.State.Morning )
 		{
-			// Students with AttendNo below 6 go to the morning position during Open and
+			// Students with AttendNo below 6 go to the morning position during Morning and
 			// Break1/2/4. Everyone else goes to the seat.
 			if( VariableMgr.StudentDataList[m_Index].AttendNo < 6 )
 			{

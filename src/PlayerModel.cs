@@ -4,6 +4,13 @@ using UnityEngine;
 /// Holds one costume model at a time. Create replaces it and saves the choice per gender.
 /// </summary>
 public class PlayerModel : MonoBehaviour {
+    // WeponNo values, as PlayerWeapon.EWeaponType
+    public enum EWepon { eNone = 0, eShovel = 2, eBike = 11, eGift = 17 }
+    // DrinkModel.ModelList index (0 is a plain drink)
+    public enum EDrink { eDrink_Rocket = 1 }
+    // Animator "ActionNo": numbered as the students' "AisatsuNo" (0 hello, 1 bye, 2 follow, 3 kiss)
+    public enum EAnimAisatsu { eOhayou = 0, eByeBye = 1, eFollowMe = 2, eKiss = 3, eStop = 4 }
+
     public GameObject[] FemaleModel;
     public GameObject[] MaleModel;
     GameObject model;

@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class PlayerWeapon : MonoBehaviour {
 
+    // WeponNo values named by callers (also 7 magic, 8 soccer ball, 9 basketball, 10 volleyball).
+    public enum EWeaponType {
+        eSword = 1, eShovel = 2, eUmbrella = 3, eMop = 4, eRobot = 5,
+        eBike = 11, eGun = 12, eRadio = 14, eSkate = 15, eDrink = 16, eGift = 17,
+    }
+    // GiftModel.ModelList index
+    public enum EGift { eGift_Uniform = 0, eGift_Perfume = 1 }
+
     public GameObject[] WeponList;
     public GameObject RightHandObj;
     public GameObject HeadObj;         //くらげを被る用の頭

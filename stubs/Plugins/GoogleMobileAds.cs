@@ -1,0 +1,117 @@
+// Stand-in for the Google Mobile Ads 3.x plug-in (GoogleMobileAds.Api): loads succeed at once and raise their events; Show raises the open/close (and reward) events; no network.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+	public enum AdPosition { Top, Bottom }
+
+	public class AdSize
+	{
+		public static readonly AdSize Banner = new AdSize();
+	}
+
+	public class AdRequest
+	{
+		public class Builder
+		{
+			public AdRequest Build() { return new AdRequest(); }
+		}
+	}
+
+	public class AdFailedToLoadEventArgs : EventArgs
+	{
+		public string Message { get; set; }
+	}
+
+	public class Reward : EventArgs
+	{
+		public string Type { get; set; }
+		public double Amount { get; set; }
+	}
+
+	public class BannerView
+	{
+		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+
+		public void LoadAd(AdRequest request) { }
+
+		public void Hide() { }
+
+		public void Destroy() { }
+	}
+
+	public class InterstitialAd
+	{
+		public event EventHandler<EventArgs> OnAdLoaded;
+		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdOpening;
+		public event EventHandler<EventArgs> OnAdClosed;
+		public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+		bool loaded;
+
+		public InterstitialAd(string adUnitId) { }
+
+		public void LoadAd(AdRequest request)
+		{
+			loaded = true;
+			OnAdLoaded?.Invoke(this, EventArgs.Empty);
+		}
+
+		public bool IsLoaded() { return loaded; }
+
+		public void Show()
+		{
+			loaded = false;
+			OnAdOpening?.Invoke(this, EventArgs.Empty);
+			OnAdClosed?.Invoke(this, EventArgs.Empty);
+		}
+
+		public void Destroy() { loaded = false; }
+	}
+
+	/// A load asked for while a video is showing completes after it closes, as a real load would.
+	public class RewardBasedVideoAd
+	{
+		public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+
+		public event EventHandler<EventArgs> OnAdLoaded;
+		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdOpening;
+		public event EventHandler<EventArgs> OnAdStarted;
+		public event EventHandler<Reward> OnAdRewarded;
+		public event EventHandler<EventArgs> OnAdClosed;
+		public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+		bool loaded, showing, loadAfterShow;
+
+		public void LoadAd(AdRequest request, string adUnitId)
+		{
+			if (showing)
+			{
+				loadAfterShow = true;
+				return;
+			}
+			loaded = true;
+			OnAdLoaded?.Invoke(this, EventArgs.Empty);
+		}
+
+		public bool IsLoaded() { return loaded; }
+
+		public void Show()
+		{
+			loaded = false;
+			showing = true;
+			OnAdOpening?.Invoke(this, EventArgs.Empty);
+			OnAdStarted?.Invoke(this, EventArgs.Empty);
+			OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+			OnAdClosed?.Invoke(this, EventArgs.Empty);
+			showing = false;
+			if (loadAfterShow)
+			{
+				loadAfterShow = false;
+				LoadAd(null, null);
+			}
+		}
+	}
+}
