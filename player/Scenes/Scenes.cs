@@ -12,7 +12,14 @@ public static partial class Scenes
 	{
 		Runtime.RegisterScene(Boot, BuildBoot);
 		Runtime.RegisterScene("logo", BuildLogo);
+		RegisterFrontEnd();
+		RegisterWorld();
+		RegisterSamples();
 	}
+
+	static partial void RegisterFrontEnd();
+	static partial void RegisterWorld();
+	static partial void RegisterSamples();
 
 	/// <summary>A new scene object, optionally under a parent and tagged.</summary>
 	static GameObject Obj(string name, Transform parent = null, string tag = null)
