@@ -6,9 +6,12 @@ public static partial class Scenes
 	static void BuildBoot()
 	{
 		Add<ResolutionChange>(Obj("ResolutionChange"));
-		GameObject bgm = Obj("BgmManager");
-		Add<AudioSource>(bgm);
-		Add<BgmManager>(bgm);
+		Add<BgmManager>(Obj("BgmManager"), b =>
+		{
+			b.BgmList = Clips("CR_Afternoon-Tea-Short_Loop", "CR_Afternoon Tea - FULL_Loop", "CR2_First_Date_FULL_Loop",
+				"CR2_Missing_You_FULL_Loop", "CR2_Beautiful_Day_FULL_Loop", "MM_NOSFX_full", "ToTS_Dance with Death_Full");
+			b.SeList = Clips("select", "decide", "save");
+		});
 		GameObject ad = Obj("AdMob");
 		AdmobController ctrl = Add<AdmobController>(ad);
 		Add<AdmobManager>(ad, m =>
@@ -26,6 +29,11 @@ public static partial class Scenes
 			m.OnRewardedVideoStarted.AddListener(ctrl.OnRewardedVideoStarted);
 			m.OnRewardedVideoEnded.AddListener(ctrl.OnRewardedVideoEnded);
 		});
+	}
+
+	static AudioClip[] Clips(params string[] names)
+	{
+		return System.Array.ConvertAll(names, n => new AudioClip { name = n });
 	}
 
 	static void BuildLogo()
