@@ -33,10 +33,11 @@ public static class Host
 			case "press": Input.SetButton(arg, true); break;
 			case "release": Input.SetButton(arg, false); break;
 			case "axis": Input.SetAxis(arg, float.Parse(rest, CultureInfo.InvariantCulture)); break;
+			case "slide": With(arg, go => go.GetComponent<Slider>().value = float.Parse(rest, CultureInfo.InvariantCulture)); break;
 			case "screen": Screen(); break;
-			case "tap": With(arg, go => go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver)); break;
+			case "tap": With(Rest(arg, rest), go => go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver)); break;
 			case "where":
-				With(arg, go => Runtime.Output.WriteLine(go.name + ": position " + go.transform.position + " rotation " + go.transform.eulerAngles + " active " + go.activeInHierarchy));
+				With(Rest(arg, rest), go => Runtime.Output.WriteLine(go.name + ": position " + go.transform.position + " rotation " + go.transform.eulerAngles + " active " + go.activeInHierarchy));
 				break;
 			case "click": With(arg, go => Click(go, rest)); break;
 			case "toggle": With(arg, go => go.GetComponent<Toggle>().isOn = rest == "on"); break;
@@ -45,6 +46,8 @@ public static class Host
 		}
 		return !Runtime.QuitRequested;
 	}
+
+	static string Rest(string arg, string rest) { return rest == null ? arg : arg + " " + rest; }
 
 	static void With(string name, Action<GameObject> act)
 	{
@@ -56,6 +59,8 @@ public static class Host
 
 	static void Click(GameObject go, string call)
 	{
+		// No method named: the object's Button is pressed, running every handler the scene wired to it.
+		if (call == null && go.GetComponent<Button>() is Button button) { button.onClick.Invoke(); return; }
 		string[] p = (call ?? "").Split(' ', 2);
 		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 		{
@@ -71,6 +76,7 @@ public static class Host
 	{
 		if (type == typeof(string)) return text;
 		if (type == typeof(bool)) return text == "true";
+		if (type == typeof(GameObject)) return GameObject.Find(text);
 		return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 	}
 
@@ -85,7 +91,9 @@ public static class Host
 		Runtime.Output.WriteLine("scene: " + Runtime.ActiveScene);
 		foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
 		{
-			string text = c is Text t && t.enabled ? t.text : c is TextMesh m ? m.text : c is TMP_Text p && p.enabled ? p.text : null;
+			string text = c is Text t && t.enabled ? t.text : c is TextMesh m && m.GetComponent<Renderer>() is Renderer r && r.enabled ? m.text : c is TMP_Text p && p.enabled ? p.text
+				: c is InputField f && f.enabled ? f.text : c is Toggle g && g.enabled ? (g.isOn ? "on" : "off")
+				: c is Image i && i.enabled && i.sprite != null ? "[" + i.sprite.name + "]" : null;
 			if (!string.IsNullOrEmpty(text)) Runtime.Output.WriteLine(c.name + ": " + text);
 		}
 	}

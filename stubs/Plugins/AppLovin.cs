@@ -1,4 +1,5 @@
 // Stand-in for the AppLovin legacy Unity plug-in: loads succeed at once and events go by message to the listener object; no network.
+// A shown ad prints an "ad:" line, as the host shows what is on screen.
 using UnityEngine;
 
 /// The interstitial counts as preloaded from InitializeSdk on (the SDK preloads it) and again after each show.
@@ -19,13 +20,14 @@ public static class AppLovin
 
 	public static bool HasPreloadedInterstitial() { return interstitialLoaded; }
 
-	public static void ShowInterstitial() { }
+	public static void ShowInterstitial() { StandIn.Runtime.Output.WriteLine("ad: AppLovin interstitial"); }
 
 	public static bool IsIncentInterstitialReady() { return rewardedLoaded; }
 
 	public static void ShowRewardedInterstitial()
 	{
 		rewardedLoaded = false;
+		StandIn.Runtime.Output.WriteLine("ad: AppLovin rewarded video");
 		Send("REWARDAPPROVEDINFO");
 		Send("HIDDENREWARDED");
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Dynamic Decals' projection pools: named pools of projections; nothing in the game adds one (blood is painted through UVPaint), so they stay empty.
+// Stand-in for Dynamic Decals' projection pools: named pools of projections; a Projection set to a pool joins it while enabled.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -19,7 +19,7 @@ public class ProjectionPool
 			pool = new ProjectionPool();
 			pools[name] = pool;
 		}
-		pool.activePool.RemoveAll(i => i.Projection.fading);
+		pool.activePool.RemoveAll(i => i.Projection.fading || !(i.Projection && i.Projection.isActiveAndEnabled));
 		return pool;
 	}
 }
@@ -29,10 +29,19 @@ public class PoolItem
 	public Projection Projection;
 }
 
-/// A box projection: its object's transform spans a unit cube.
+/// A box projection: its object's transform spans a unit cube. A faded one hides at the end of its fade.
 public class Projection : MonoBehaviour
 {
+	public string pool;
 	public bool fading;
+
+	void OnEnable()
+	{
+		fading = false;
+		if (pool != null) ProjectionPool.GetPool(pool).activePool.Add(new PoolItem { Projection = this });
+	}
+
+	void Hide() { gameObject.SetActive(false); }
 
 	/// Above zero when the point is inside the box.
 	public float CheckIntersecting(Vector3 point)
@@ -41,5 +50,9 @@ public class Projection : MonoBehaviour
 		return 0.5f - Mathf.Max(Mathf.Abs(p.x), Mathf.Max(Mathf.Abs(p.y), Mathf.Abs(p.z)));
 	}
 
-	public void Fade(FadeMethod method, float delay, float hold, float duration) { fading = true; }
+	public void Fade(FadeMethod method, float delay, float hold, float duration)
+	{
+		fading = true;
+		Invoke(nameof(Hide), delay + hold + duration);
+	}
 }

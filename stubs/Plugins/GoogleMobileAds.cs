@@ -1,5 +1,7 @@
 // Stand-in for the Google Mobile Ads 3.x plug-in (GoogleMobileAds.Api): loads succeed at once and raise their events; Show raises the open/close (and reward) events; no network.
+// An ad put on screen (a loaded banner, a shown interstitial or video) prints an "ad:" line, as the host shows what is on screen.
 using System;
+using StandIn;
 
 namespace GoogleMobileAds.Api
 {
@@ -31,11 +33,13 @@ namespace GoogleMobileAds.Api
 
 	public class BannerView
 	{
-		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+		readonly AdPosition position;
 
-		public void LoadAd(AdRequest request) { }
+		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.position = position; }
 
-		public void Hide() { }
+		public void LoadAd(AdRequest request) { Runtime.Output.WriteLine("ad: AdMob banner at " + position); }
+
+		public void Hide() { Runtime.Output.WriteLine("ad: AdMob banner hidden"); }
 
 		public void Destroy() { }
 	}
@@ -63,6 +67,7 @@ namespace GoogleMobileAds.Api
 		public void Show()
 		{
 			loaded = false;
+			Runtime.Output.WriteLine("ad: AdMob interstitial");
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}
@@ -102,6 +107,7 @@ namespace GoogleMobileAds.Api
 		{
 			loaded = false;
 			showing = true;
+			Runtime.Output.WriteLine("ad: AdMob rewarded video");
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
 			OnAdStarted?.Invoke(this, EventArgs.Empty);
 			OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });

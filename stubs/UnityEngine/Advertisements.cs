@@ -1,4 +1,4 @@
-// Stand-in for the Unity Ads legacy package (UnityEngine.Advertisements): ads are always ready and finish at once; nothing is shown.
+// Stand-in for the Unity Ads legacy package (UnityEngine.Advertisements): ads are always ready and finish at once; a shown ad prints an "ad:" line, as the host shows what is on screen.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -16,10 +16,11 @@ namespace UnityEngine.Advertisements
 
 		public static bool IsReady(string placementId) { return true; }
 
-		public static void Show() { }
+		public static void Show() { StandIn.Runtime.Output.WriteLine("ad: Unity Ads video"); }
 
 		public static void Show(string placementId, ShowOptions options)
 		{
+			StandIn.Runtime.Output.WriteLine("ad: Unity Ads " + placementId);
 			options?.resultCallback?.Invoke(ShowResult.Finished);
 		}
 	}

@@ -9,6 +9,8 @@
 // must hold when it fires: "AisatsuTrigger&ActionNo=2", "CrouchTrigger&state=crouch" (state = the current state).
 // Play and AddState accept state names with or without the "Base Layer." prefix. The host calls Play(entry state)
 // to set the state an animator starts in. Events already scheduled are not cancelled by a later state change.
+// As in Unity, triggers and parameter changes are taken at the animator's next update, so a key's conditions read
+// the values the script set after the trigger ("AisatsuTrigger&AisatsuNo=3" after SetTrigger, then SetInteger).
 using System;
 using System.Collections.Generic;
 
@@ -42,6 +44,7 @@ namespace UnityEngine
 		Dictionary<string, string> m_States = new Dictionary<string, string>();
 		List<AnimEvent> m_Events = new List<AnimEvent>();
 		List<AnimEvent> m_Pending = new List<AnimEvent>();
+		List<string> m_Fired = new List<string>();
 
 		public void AddState(string key, string state) { m_States[key] = Bare(state); }
 
@@ -55,7 +58,7 @@ namespace UnityEngine
 		{
 			bool old = GetBool(name);
 			m_Bools[name] = value;
-			if (old != value) Fire(name + "=" + (value ? "true" : "false"));
+			if (old != value) m_Fired.Add(name + "=" + (value ? "true" : "false"));
 		}
 
 		public int GetInteger(string name) { m_Ints.TryGetValue(name, out int v); return v; }
@@ -63,13 +66,13 @@ namespace UnityEngine
 		{
 			int old = GetInteger(name);
 			m_Ints[name] = value;
-			if (old != value) Fire(name + "=" + value);
+			if (old != value) m_Fired.Add(name + "=" + value);
 		}
 
 		public float GetFloat(string name) { m_Floats.TryGetValue(name, out float v); return v; }
 		public void SetFloat(string name, float value) { m_Floats[name] = value; }
 
-		public void SetTrigger(string name) { Fire(name); }
+		public void SetTrigger(string name) { m_Fired.Add(name); }
 
 		public void Play(string stateName)
 		{
@@ -117,6 +120,9 @@ namespace UnityEngine
 
 		void Update()
 		{
+			string[] fired = m_Fired.ToArray();
+			m_Fired.Clear();
+			foreach (string name in fired) Fire(name);
 			if (m_Pending.Count == 0) return;
 			float dt = Time.deltaTime * speed;
 			foreach (AnimEvent e in m_Pending.ToArray())

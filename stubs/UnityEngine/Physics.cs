@@ -82,6 +82,8 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
+		/// <summary>Slows the body each step, as air and ground friction would (there is no ground contact here).</summary>
+		public float drag;
 		public RigidbodyInterpolation interpolation;
 
 		/// <summary>Mass is taken as 1: Impulse and VelocityChange add the force to the velocity, Force and Acceleration add it over one fixed step.</summary>
@@ -91,15 +93,40 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Holds its settings only; nothing ties the bodies together.</summary>
+	/// <summary>Holds its settings; the joint's pose relative to connectedBody is taken when that is set.</summary>
 	public class Joint : Component
 	{
-		public Rigidbody connectedBody;
+		Rigidbody m_Connected;
+		internal Vector3 m_Offset;
+		internal Quaternion m_Turn;
 		public float breakForce = float.PositiveInfinity;
 		public float breakTorque = float.PositiveInfinity;
+
+		public Rigidbody connectedBody
+		{
+			get { return m_Connected; }
+			set
+			{
+				m_Connected = value;
+				if (!value) return;
+				Quaternion inv = Quaternion.Inverse(value.transform.rotation);
+				m_Offset = inv * (transform.position - value.transform.position);
+				m_Turn = inv * transform.rotation;
+			}
+		}
 	}
 
-	public class FixedJoint : Joint { }
+	/// <summary>Keeps its object where it was against connectedBody, moved each physics step (no forces, never breaks).</summary>
+	public class FixedJoint : Joint
+	{
+		internal void Hold()
+		{
+			Transform c = connectedBody ? connectedBody.transform : null;
+			if (!c) return;
+			transform.position = c.position + c.rotation * m_Offset;
+			transform.rotation = c.rotation * m_Turn;
+		}
+	}
 
 	/// <summary>What OnCollisionEnter/Stay/Exit receive: the other side of the contact.</summary>
 	public class Collision
@@ -210,8 +237,10 @@ namespace UnityEngine
 			{
 				if (rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * step;
+				rb.velocity *= Mathf.Clamp01(1f - rb.drag * step);
 				rb.transform.position += rb.velocity * step;
 			}
+			foreach (FixedJoint j in Object.FindObjectsOfType<FixedJoint>()) j.Hold();
 
 			s_Colliders = null;
 			var cols = new List<Collider>();

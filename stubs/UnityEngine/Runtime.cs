@@ -44,9 +44,14 @@ namespace StandIn
 			return go;
 		}
 
-		/// <summary>Clears every object and timer, as a fresh start of the player does.</summary>
+		/// <summary>Clears every object and timer, as a fresh start of the player does; statics still holding an old object see it destroyed.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in all)
+			{
+				go.m_Destroyed = true;
+				foreach (Component c in go.m_Components) c.m_Destroyed = true;
+			}
 			all.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear();
 			pendingScene = null; QuitRequested = false; ActiveScene = ""; fixedAccum = 0;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload();
@@ -253,7 +258,7 @@ namespace StandIn
 				}
 				else
 				{
-					n = (Component)RuntimeHelpers.GetUninitializedObject(c.GetType());
+					n = (Component)Activator.CreateInstance(c.GetType(), true);
 					n.m_GameObject = go;
 					go.m_Components.Add(n);
 				}
@@ -272,7 +277,14 @@ namespace StandIn
 		{
 			for (Type t = type; t != null && t != stop && t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					f.SetValue(to, CloneValue(f.GetValue(from), map, 0));
+				{
+					object v = f.GetValue(from);
+					// A component's private field holding a plain (not serializable) object is not copied, as in Unity: the
+					// copy keeps what its own field initializer made, so instances do not share it.
+					if (stop == typeof(Component) && !f.IsPublic && v != null && !(v is Object || v is string || v is Delegate || v is ICollection)
+						&& !v.GetType().IsValueType && !v.GetType().IsSerializable) continue;
+					f.SetValue(to, CloneValue(v, map, 0));
+				}
 		}
 
 		static object CloneValue(object v, Dictionary<Object, Object> map, int depth)

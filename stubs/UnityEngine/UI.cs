@@ -23,7 +23,18 @@ namespace UnityEngine.UI
 			set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
 		}
 	}
-	public class Slider : MonoBehaviour { public float value; }
+	// As with Toggle, setting value to a new number calls onValueChanged (where the host wires the scene's handler).
+	public class Slider : MonoBehaviour
+	{
+		[Serializable] public class SliderEvent : UnityEvent<float> { }
+		public SliderEvent onValueChanged = new SliderEvent();
+		float m_Value;
+		public float value
+		{
+			get => m_Value;
+			set { if (m_Value == value) return; m_Value = value; onValueChanged.Invoke(value); }
+		}
+	}
 	public class InputField : MonoBehaviour
 	{
 		public string text = "";
