@@ -6,12 +6,7 @@ public static partial class Scenes
 	static void BuildBoot()
 	{
 		Add<ResolutionChange>(Obj("ResolutionChange"));
-		Add<BgmManager>(Obj("BgmManager"), b =>
-		{
-			b.BgmList = Clips("CR_Afternoon-Tea-Short_Loop", "CR_Afternoon Tea - FULL_Loop", "CR2_First_Date_FULL_Loop",
-				"CR2_Missing_You_FULL_Loop", "CR2_Beautiful_Day_FULL_Loop", "MM_NOSFX_full", "ToTS_Dance with Death_Full");
-			b.SeList = Clips("select", "decide", "save");
-		});
+		Bgm();
 		GameObject ad = Obj("AdMob");
 		AdmobController ctrl = Add<AdmobController>(ad);
 		Add<AdmobManager>(ad, m =>
@@ -28,6 +23,17 @@ public static partial class Scenes
 			m.OnRewardedVideoLeavingApp.AddListener(ctrl.OnRewardedVideoLeavingApp);
 			m.OnRewardedVideoStarted.AddListener(ctrl.OnRewardedVideoStarted);
 			m.OnRewardedVideoEnded.AddListener(ctrl.OnRewardedVideoEnded);
+		});
+	}
+
+	/// <summary>"BgmManager" with the tracks the game asks for by name and the three UI sounds.</summary>
+	static void Bgm()
+	{
+		Add<BgmManager>(Obj("BgmManager"), b =>
+		{
+			b.BgmList = Clips("CR_Afternoon-Tea-Short_Loop", "CR_Afternoon Tea - FULL_Loop", "CR2_First_Date_FULL_Loop",
+				"CR2_Missing_You_FULL_Loop", "CR2_Beautiful_Day_FULL_Loop", "MM_NOSFX_full", "ToTS_Dance with Death_Full");
+			b.SeList = Clips("select", "decide", "save");
 		});
 	}
 

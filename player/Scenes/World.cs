@@ -78,12 +78,7 @@ public static partial class Scenes
 		Add<PositionMgr>(Obj("PositionMgr"));
 		Add<PoliceMgr>(Obj("PoliceMgr"));
 		Add<StudentMgr>(Obj("StudentMgr"));
-		Add<BgmManager>(Obj("BgmManager"), b =>
-		{
-			b.BgmList = Clips("CR_Afternoon-Tea-Short_Loop", "CR_Afternoon Tea - FULL_Loop", "CR2_First_Date_FULL_Loop",
-				"CR2_Missing_You_FULL_Loop", "CR2_Beautiful_Day_FULL_Loop", "MM_NOSFX_full", "ToTS_Dance with Death_Full");
-			b.SeList = Clips("select", "decide", "save");
-		});
+		Bgm();
 		Add<SoundMgr>(Obj("SoundMgr"), m =>
 		{
 			foreach (var f in typeof(SoundMgr).GetFields())
