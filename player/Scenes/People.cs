@@ -87,8 +87,9 @@ public static partial class Scenes
 		Add<PhysicalBoneWindZone>(wind, w => { w.windMode = WindZoneMode.Spherical; w.windMain = 3f; w.radius = 10f; });
 	}
 
-	/// <summary>The markers of PositionMgr: lists keyed by StudentNo (seats, eat spots, teachers' spots at 101..106),
-	/// morning spots by ClassNo*6+AttendNo, club spots by ClubIndex, home spots by slot, warps and the police home.</summary>
+	/// <summary>The markers of PositionMgr: lists keyed by StudentNo (seats with their bags, eat spots, teachers' spots at
+	/// 101..106), morning spots by ClassNo*6+AttendNo, club spots by ClubIndex, home spots by slot (ten shared), warps and
+	/// the police home; and the classroom's walls (layer 17), which block sight.</summary>
 	static void Places(PositionMgr pm)
 	{
 		Transform root = pm.transform;
@@ -101,7 +102,7 @@ public static partial class Scenes
 			GameObject bagOnChair = Obj("Bag" + s, seat.transform);
 			bagOnChair.SetActive(false);
 			Add<StudentChair>(seat, ch => ch.BagObj = bagOnChair);
-			pm.EatList[s] = Spot("Eat" + s, root, -30f - s % 10 * 1.2f, -6f - s / 10 * 1.2f, 0f);
+			pm.EatList[s] = Spot("Eat" + s, root, -26f - s % 10 * 1.2f, 6f - s / 10 * 1.2f, 0f);
 		}
 		foreach (var (x, z, w, d) in new[] { (-56f, 12.9f, 27f, 0.2f), (-56f, 20f, 27f, 0.2f), (-42.5f, 16.45f, 0.2f, 7.1f), (-69.5f, 16.45f, 0.2f, 7.1f) })
 		{
@@ -133,15 +134,15 @@ public static partial class Scenes
 			int n = t - 101;
 			pm.SenseiStaffRoomList[t] = Spot("StaffRoom" + t, root, -24f - n * 1.5f, 14f, 90f);
 			pm.SenseiList[t] = Spot("Teach" + t, root, -46f - n % 5 * 5 - n / 5 * 1.5f, 13.3f, 0f);
-			pm.SenseiEatList[t] = Spot("SenseiEat" + t, root, -30f - n * 1.5f, -4f, 180f);
+			pm.SenseiEatList[t] = Spot("SenseiEat" + t, root, -26f - n * 1.5f, 8f, 180f);
 		}
 		pm.AppearList = new GameObject[107];
-		for (int i = 0; i < 107; i++) pm.AppearList[i] = Spot("Home" + i, root, -40f - i % 10 * 0.5f, 10f - i / 10 * 0.5f, 180f);
+		for (int i = 0; i < 107; i++) pm.AppearList[i] = i < 10 ? Spot("Home" + i, root, -40f - i * 0.5f, 10f - i % 2, 180f) : pm.AppearList[i % 10];
 		pm.PoliceObj = Spot("PoliceHome", root, -20f, -20f, 0f);
 		var warps = new List<GameObject>
 		{
 			Spot("WarpEntrance", root, -52.15f, 8.28f, 0f), Spot("WarpClassroom", root, -50f, 10f, 0f),
-			Spot("WarpStaffRoom", root, -20f, 14f, 270f), Spot("WarpCafeteria", root, -35f, -3f, 180f),
+			Spot("WarpStaffRoom", root, -20f, 14f, 270f), Spot("WarpCafeteria", root, -31f, 9f, 180f),
 			Spot("WarpClubs", root, -46f, -5.5f, 180f), Spot("WarpGate", root, -42f, 11f, 180f), Spot("WarpPolice", root, -20f, -16f, 180f),
 			Spot("WarpHall", root, -39.2f, 14.2f, 0f), Spot("WarpBackRow", root, -68f, 18.4f, 180f), Spot("WarpGarage", root, -37.7f, 10f, 270f),
 		};
@@ -215,10 +216,10 @@ public static partial class Scenes
 			a.AddEvent("AisatsuTrigger&AisatsuNo=3", 3f, "AnimKiss", "end");
 			a.AddEvent("AisatsuTrigger&AisatsuNo=5", 2f, "GotGiftAnimation");
 		});
-		Transform hips = Bone("Hips", go.transform, 0f, 0f, 0f), spine = Bone("Spine", hips, 0f, 1.1f, 0f), head = Bone("Head", spine, 0f, 0.5f, 0f);
-		Transform hand = Bone("RightHand", spine, 0.25f, 0f, 0.5f), shoulder = Bone("LeftShoulder", spine, -0.2f, 0.3f, 0f);
+		Transform spine = Bone("Spine", go.transform, 0f, 1.1f, 0f), head = Bone("Head", spine, 0f, 0.5f, 0f);
+		Transform hand = Bone("RightHand", spine, 0.25f, 0f, 0.5f);
 		Face(go, faces);
-		Add<NpcPartsScript>(go, p => { p.ScriptObj = parts; p.TransHead = head; p.TransBody = spine; p.TransHip = hips; });
+		Add<NpcPartsScript>(go, p => { p.ScriptObj = parts; p.TransHead = head; p.TransBody = spine; p.TransHip = go.transform; });
 		if (teacher)
 			Add<SenseiWeapon>(go, w => { w.anim = anim; w.WeponList = new[] { null, phone }; w.RightHandTrans = hand; w.EyeTrans = head; });
 		else
@@ -229,23 +230,23 @@ public static partial class Scenes
 				w.anim = anim;
 				w.WeponList = new[] { null, bag, phone };
 				w.HeadTrans = head;
-				w.LeftShoulderTrans = shoulder;
+				w.LeftShoulderTrans = spine;
 				w.RightHandTrans = hand;
-				w.RightFootTrans = Bone("RightFoot", hips, 0.1f, 0.1f, 0.4f);
+				w.RightFootTrans = go.transform;
 			});
 		}
 		return go;
 	}
 
+	/// <summary>The body's mesh: face material first (NpcFaceTexChange.matno 0), then the outlined clothes.</summary>
 	static void Face(GameObject go, Texture[] faces)
 	{
-		GameObject face = Obj("Face", go.transform);
-		Add<SkinnedMeshRenderer>(face, r =>
+		Add<SkinnedMeshRenderer>(go, r =>
 		{
 			r.materials = new[] { new Material(null), new Material(null) };
 			r.materials[1].SetFloat("_Outline", 0.3f);
 		});
-		Add<NpcFaceTexChange>(face, f => f.TexList = faces);
+		Add<NpcFaceTexChange>(go, f => f.TexList = faces);
 	}
 
 	/// <summary>
