@@ -4,16 +4,13 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Starts a game through the loading screen. The title's button starts a free game (mode 0), the
 /// save-slot screen's Start button the slot's game (mode 1). The one on the loading screen
-/// (bLoadingScreen) goes on to the remembered scene after WaitTime.
+/// (bLoadingScreen) goes on to the world after WaitTime.
 /// </summary>
 public class LoadSceneButton : MonoBehaviour
 {
 	public int GameMode;					// SaveData.GameMode this button starts
-	public string NextScene = "world";		// the scene after the loading screen
 	public bool bLoadingScreen;
 	public float WaitTime = 1f;
-
-	static string m_NextScene = "world";
 
 	void Start()
 	{
@@ -26,12 +23,11 @@ public class LoadSceneButton : MonoBehaviour
 	public void SetLoadingScene( string loadingScene )
 	{
 		SaveData.GameMode = GameMode;
-		m_NextScene = NextScene;
 		SceneManager.LoadScene( loadingScene );
 	}
 
 	void LoadNextScene()
 	{
-		SceneManager.LoadScene( m_NextScene );
+		SceneManager.LoadScene( "world" );
 	}
 }

@@ -120,7 +120,6 @@ public static class SaveManager
 	{
 		m_Slot = slot;
 		m_data.SaveDataTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm", CultureInfo.InvariantCulture);
-		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllText(FilePath(slot), JsonSerializer.Serialize(m_data, Options));
 	}
 

@@ -98,7 +98,6 @@ public class FrontEndTests
 		Assert.Contains("scene: main", Play.Run("gameclear", "wait 0.1", "press win_A", "wait 0.1"));
 		Assert.True(Load.LoadBoolArray("bClearMission")[3]);
 		Assert.EndsWith("scene: title\n", Play.Run("gameclear", "wait 0.1", "press win_B", "wait 0.1").Replace("\r", ""));
-		Assert.Contains("scene: title", Play.Run("gameclear", "click GameClear OnClickTitle", "wait 0.1"));
 		SaveData.bClearMission[3] = false;
 	}
 

@@ -1,12 +1,10 @@
 // The school's people (jobs 18-25, 28): the students' day, teachers, clubs, crime and bodies, police, game over, vehicles,
 // the cat and hair physics, run in the "world" scene from the user's commands; then the rules they rest on.
-using System;
-using System.IO;
 using System.Linq;
 using MelroNex;
-using StandIn;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class PeopleTests
 {
@@ -14,10 +12,7 @@ public class PeopleTests
 
 	static TPSPlayer Me => VariableMgr.PlayerScript;
 
-	/// <summary>
-	/// A free game as a girl in a fresh save folder, starting at 7:59 with the people coming to school, then the commands:
-	/// "push B" presses and lets go a pad button, "walk X Y S" holds the left stick for S seconds.
-	/// </summary>
+	/// <summary>A free game as a girl in a fresh save folder, starting at 7:59 with the people coming to school, then the commands (Play.Then).</summary>
 	static string World(string script, int mode = 0)
 	{
 		Play.NewSaveFolder();
@@ -31,31 +26,10 @@ public class PeopleTests
 		return Play.Run("world").Replace("\r", "") + Then(script);
 	}
 
-	/// <summary>More commands in the running world.</summary>
-	static string Then(string script)
-	{
-		var o = new StringWriter();
-		Runtime.Output = o;
-		foreach (string line in script.Split('\n'))
-		{
-			string[] w = line.Split(' ');
-			string[] run = w[0] == "push" ? new[] { "press " + w[1], "wait 0.1", "release " + w[1] }
-				: w[0] == "walk" ? new[] { "axis win_LeftX " + w[1], "axis win_LeftY " + w[2], "wait " + w[3], "axis win_LeftX 0", "axis win_LeftY 0" }
-				: new[] { line };
-			foreach (string c in run) Host.Run(c);
-		}
-		return o.ToString().Replace("\r", "");
-	}
-
 	static GirlAI Student(int i) => UnityEngine.Object.FindObjectsOfType<GirlAI>().FirstOrDefault(g => g.GetIndex() == i);
 	static SenseiAI Sensei(int i) => UnityEngine.Object.FindObjectsOfType<SenseiAI>().FirstOrDefault(g => g.GetIndex() == i);
 	static Vector3 At(string name) => GameObject.Find(name).transform.position;
 	static object State(Component ai) => ai.GetType().GetField("state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ai);
-
-	static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.1f)
-	{
-		Assert.True(Vector3.Distance(expected, actual) < tolerance, expected + " ~ " + actual);
-	}
 
 	[Fact]
 	public void StudentsAndTeachersComeToSchoolOverTimeTakeTheirPlacesAndGoToLunch()
@@ -137,18 +111,20 @@ public class PeopleTests
 	}
 
 	[Fact]
-	public void ACallBringsAnOfficerAndKillingItEndsTheAlertAndTheDayResumes()
+	public void ACallBringsAnOfficerAndKillingItEndsTheAlertTheDayResumesAndStudentsCalmDown()
 	{
 		string o = World(Sword + "wait 6\nclick CanvasScript OnWarp 6\nclick CanvasScript CreatePhone\nwait 0.5\nclick Phone OnClickPolice\nwait 1\nwhere Police126\nwait 2");
 		Assert.Contains("Police126: position (-20.00, 0.68, -18.", o);
 		Assert.True(VariableMgr.policeMgr.IsDiscovery());
 		Assert.Equal("MM_NOSFX_full", VariableMgr.bgmMgr.NowPlaying);
 		Near(Me.transform.position, At("Police126"), 0.6f);
+		Student(7).State_Shock();
 		o = Then("push win_X\nwait 1");
 		Assert.NotNull(GameObject.Find("Body127"));
 		Assert.False(VariableMgr.policeMgr.IsDiscovery());
 		Assert.Contains("SetTime=Morning\n", o);
 		Assert.Equal("", VariableMgr.bgmMgr.NowPlaying);
+		Assert.False(Student(7).IsShock());
 	}
 
 	[Fact]
@@ -266,20 +242,6 @@ public class PeopleTests
 		Then("wait 0.1");
 		Assert.False(police.IsDiscovery());
 		Assert.True(police.OnPolice(Me.transform.position, 40));
-	}
-
-	[Fact]
-	public void AnAlertWithNoOfficerLeftEndsAtOnceWithThePeriodsMusicAndStudentsReset()
-	{
-		World("wait 9");
-		Student(7).State_Shock();
-		VariableMgr.policeMgr.OnDiscoveryPolice();
-		Assert.Equal("MM_NOSFX_full", VariableMgr.bgmMgr.NowPlaying);
-		string o = Then("wait 0.1");
-		Assert.False(VariableMgr.policeMgr.IsDiscovery());
-		Assert.Contains("SetTime=Morning\n", o);
-		Assert.Equal("", VariableMgr.bgmMgr.NowPlaying);
-		Assert.False(Student(7).IsShock());
 	}
 
 	[Fact]

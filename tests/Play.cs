@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using StandIn;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,5 +28,29 @@ public static class Play
 		foreach (string c in commands)
 			if (!Host.Run(c)) break;
 		return output.ToString();
+	}
+
+	/// <summary>
+	/// More commands in the running game, one a line; "push B" presses and lets go a pad button, "walk X Y S" holds the left
+	/// stick for S seconds. Returns what they printed.
+	/// </summary>
+	public static string Then(string script)
+	{
+		var output = new StringWriter();
+		Runtime.Output = output;
+		foreach (string line in script.Split('\n'))
+		{
+			string[] w = line.Split(' ');
+			string[] run = w[0] == "push" ? new[] { "press " + w[1], "wait 0.1", "release " + w[1] }
+				: w[0] == "walk" ? new[] { "axis win_LeftX " + w[1], "axis win_LeftY " + w[2], "wait " + w[3], "axis win_LeftX 0", "axis win_LeftY 0" }
+				: new[] { line };
+			foreach (string c in run) Host.Run(c);
+		}
+		return output.ToString().Replace("\r", "");
+	}
+
+	public static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.1f)
+	{
+		Assert.True(Vector3.Distance(expected, actual) < tolerance, expected + " ~ " + actual);
 	}
 }

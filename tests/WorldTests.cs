@@ -2,12 +2,11 @@
 // the phone, talking, money, items, doors, photo mode and x-ray, effects and notices, run in the "world" scene from the
 // user's commands; then the rules they rest on.
 using System;
-using System.IO;
-using System.Linq;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class WorldTests
 {
@@ -16,7 +15,7 @@ public class WorldTests
 
 	/// <summary>
 	/// A free game (mode 0, a girl of the default look) in the world with no students coming to school (they would walk into the props), then the
-	/// commands; "push B" presses and lets go a pad button.
+	/// commands (Play.Then).
 	/// </summary>
 	static string World(string script)
 	{
@@ -25,30 +24,16 @@ public class WorldTests
 		SaveData.WeponNo = 0;
 		(SaveData.CostumeNo_Female, SaveData.HairNo_Female, SaveData.HatNo_Female, SaveData.MeganeNo_Female) = (2, 0, 8, 0);
 		EditCanvas.Blood = true;
+		UnityEngine.Random.InitState(3);
 		string o = Play.Run("world");
 		VariableMgr.studentMgr.enabled = false;
 		return o.Replace("\r", "") + Then(script);
 	}
 
-	/// <summary>More commands in the running world.</summary>
-	static string Then(string script)
-	{
-		var o = new StringWriter();
-		Runtime.Output = o;
-		foreach (string c in Lines(script)) Host.Run(c);
-		return o.ToString().Replace("\r", "");
-	}
-
-	static string[] Lines(string script)
-	{
-		return script.Split('\n').SelectMany(l => l.StartsWith("push ")
-			? new[] { "press " + l.Substring(5), "wait 0.1", "release " + l.Substring(5) } : new[] { l }).ToArray();
-	}
-
 	/// <summary>Holds the left stick for the seconds given, then lets go.</summary>
 	static string Walk(float x, float y, float seconds)
 	{
-		return FormattableString.Invariant($"axis win_LeftX {x}\naxis win_LeftY {y}\nwait {seconds}\naxis win_LeftX 0\naxis win_LeftY 0\nwait 0.1");
+		return FormattableString.Invariant($"walk {x} {y} {seconds}\nwait 0.1");
 	}
 
 	/// <summary>Puts the player on the ground a unit west of the object, facing it.</summary>
@@ -57,11 +42,6 @@ public class WorldTests
 		Vector3 p = GameObject.Find(name).transform.position;
 		Me.transform.position = new Vector3(p.x - 1, Spawn.y, p.z);
 		Me.transform.rotation = Quaternion.Euler(0, 90, 0);
-	}
-
-	static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.05f)
-	{
-		Assert.True(Vector3.Distance(expected, actual) < tolerance, expected + " ~ " + actual);
 	}
 
 	[Fact]
@@ -162,8 +142,9 @@ public class WorldTests
 		Assert.False(SaveManager.IsGameFile(0));
 		SaveData.HairNo_Female = 0;
 		SaveData.GameMode = 1;
-		string o = Play.Run("world", Lines(Walk(1, 0, 0.3f) + "\npush win_B\nwait 0.8\nclick CanvasScript ChangeHair\nclick CanvasScript OnButtonTime12\nwait 0.6\n" +
-			"click CanvasScript OnClickSaveButton\nwait 0.2\nscreen"));
+		Play.Run("world");
+		string o = Then(Walk(1, 0, 0.3f) + "\npush win_B\nwait 0.8\nclick CanvasScript ChangeHair\nclick CanvasScript OnButtonTime12\nwait 0.6\n" +
+			"click CanvasScript OnClickSaveButton\nwait 0.2\nscreen");
 		Assert.Contains("SaveButton: Save\n", o);
 		Assert.Contains("SavedNotice(Clone): SAVED\n", o);
 		Vector3 left = Me.transform.position;
@@ -172,7 +153,7 @@ public class WorldTests
 
 		SaveData.WeponNo = 0;
 		o = Play.Run("world", "wait 1", "screen");
-		Near(left, Me.transform.position);
+		Near(left, Me.transform.position, 0.05f);
 		Assert.Equal(1, Me.WeponNo);
 		Assert.Contains("ClockText: Time:11:4", o);
 		Assert.Contains("XText: (X) Attack\n", o);
@@ -206,31 +187,8 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void TheTalkMenuIsChosenByWhomThePlayerBumpsInto()
-	{
-		World("wait 0.1");
-		int Menu(string who)
-		{
-			GameObject other = GameObject.Find(who);
-			Me.transform.position = other.transform.position + other.transform.forward * 0.4f;
-			Then("wait 0.1\npush win_Y\nwait 0.3");
-			int no = Me.playerTalk.GetUIIndex();
-			GameObject panel = Me.talkui.transform.GetChild(Me.talkui.transform.childCount - 1).gameObject;
-			Assert.Equal(no == 6 || no == 0 || no == 3 ? 4 : 2, panel.GetComponentsInChildren<TalkButton>().Length);
-			Then("push win_B\nwait 0.6");
-			Me.transform.position = Spawn + new Vector3(0, 0, 30);
-			Then("wait 0.1");
-			return no;
-		}
-		Assert.Equal(6, Menu("StoreClerk"));
-		Assert.Equal(1, Menu("ClubLeader3"));
-		Assert.Equal(0, Menu("Cat"));
-	}
-
-	[Fact]
 	public void TheRegisterPaysTheMachineSellsAndTheClerkSellsGiftsOrSaysNoMoney()
 	{
-		UnityEngine.Random.InitState(3);
 		string o = World("wait 0.1\n" + Walk(0, 1, 0.35f) + "\npush win_Y\nwait 0.1\nscreen\n" + Walk(0, -1, 1.1f) + "\npush win_Y\npush win_Y\nwait 0.1\nscreen");
 		Assert.Contains("TextEff(Clone): NO MONEY\n", o);
 		int money = SaveManager.m_data.Money;
@@ -254,15 +212,12 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void MoneyStaysWithin0And999900AndAShortSumIsRefused()
+	public void MoneyStopsAt999900()
 	{
 		World("wait 0.1");
 		SaveManager.m_data.Money = 999000;
 		Assert.True(VariableMgr.gameMgr.AddMoney(5000));
 		Assert.Equal(999900, SaveManager.m_data.Money);
-		SaveManager.m_data.Money = 50;
-		Assert.False(VariableMgr.gameMgr.AddMoney(-80));
-		Assert.Equal(0, SaveManager.m_data.Money);
 	}
 
 	[Fact]

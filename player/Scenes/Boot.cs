@@ -9,21 +9,7 @@ public static partial class Scenes
 		Bgm();
 		GameObject ad = Obj("AdMob");
 		AdmobController ctrl = Add<AdmobController>(ad);
-		Add<AdmobManager>(ad, m =>
-		{
-			m.OnInterstitialLoaded.AddListener(ctrl.OnInterstitialLoaded);
-			m.OnInterstitialFailedToLoad.AddListener(ctrl.OnInterstitialFailedToLoad);
-			m.OnInterstitialOpened.AddListener(ctrl.OnInterstitialOpened);
-			m.OnInterstitialClosed.AddListener(ctrl.OnInterstitialClosed);
-			m.OnInterstitialLeavingApp.AddListener(ctrl.OnInterstitialLeavingApp);
-			m.OnRewardedVideoLoaded.AddListener(ctrl.OnRewardedVideolLoaded);
-			m.OnRewardedVideoFailedToLoad.AddListener(ctrl.OnRewardedVideoFailedToLoad);
-			m.OnRewardedVideoOpened.AddListener(ctrl.OnRewardedVideoOpened);
-			m.OnRewardedVideoClosed.AddListener(ctrl.OnRewardedVideoClosed);
-			m.OnRewardedVideoLeavingApp.AddListener(ctrl.OnRewardedVideoLeavingApp);
-			m.OnRewardedVideoStarted.AddListener(ctrl.OnRewardedVideoStarted);
-			m.OnRewardedVideoEnded.AddListener(ctrl.OnRewardedVideoEnded);
-		});
+		Add<AdmobManager>(ad, m => WireAds(m, ctrl));
 	}
 
 	/// <summary>"BgmManager" with the tracks the game asks for by name and the three UI sounds.</summary>

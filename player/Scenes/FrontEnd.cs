@@ -1,6 +1,7 @@
 // The front-end scenes: title, the loading screen, the save slots, both character editors, and the screens no code loads
 // by name (options, how-to-play, mission select, game clear) under the host's own scene names.
 using System;
+using StandIn;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -10,20 +11,15 @@ public static partial class Scenes
 {
 	static partial void RegisterFrontEnd()
 	{
-		StandIn.Runtime.RegisterScene("title", BuildTitle);
-		StandIn.Runtime.RegisterScene("load", BuildLoad);
-		StandIn.Runtime.RegisterScene("savemain", BuildSaveMain);
-		StandIn.Runtime.RegisterScene("creategirl", () => BuildEditor(0));
-		StandIn.Runtime.RegisterScene("createboy", () => BuildEditor(1));
-		StandIn.Runtime.RegisterScene("options", BuildOptions);
-		StandIn.Runtime.RegisterScene("howtoplay", BuildHowToPlay);
-		StandIn.Runtime.RegisterScene("mission", BuildMission);
-		StandIn.Runtime.RegisterScene("gameclear", () => Add<GameClear>(Obj("GameClear")));
-	}
-
-	static Text Label(string name, Transform parent, string text = "")
-	{
-		return Add<Text>(Obj(name, parent), t => t.text = text);
+		Runtime.RegisterScene("title", BuildTitle);
+		Runtime.RegisterScene("load", BuildLoad);
+		Runtime.RegisterScene("savemain", BuildSaveMain);
+		Runtime.RegisterScene("creategirl", () => BuildEditor(0));
+		Runtime.RegisterScene("createboy", () => BuildEditor(1));
+		Runtime.RegisterScene("options", BuildOptions);
+		Runtime.RegisterScene("howtoplay", BuildHowToPlay);
+		Runtime.RegisterScene("mission", BuildMission);
+		Runtime.RegisterScene("gameclear", () => Add<GameClear>(Obj("GameClear")));
 	}
 
 	static Image Img(string name, Transform parent)
@@ -80,10 +76,8 @@ public static partial class Scenes
 		sd.GenderSpriteList = Sprites("Female Uniform", 5);
 		sd.MaleSpriteList = Sprites("Male Uniform", 5);
 		sd.FemaleObj = Obj("Girl");
-		sd.FemaleObj.transform.position = new Vector3(-1, 0, 0);
 		sd.FemaleModel = Model(sd.FemaleObj);
 		sd.MaleObj = Obj("Boy");
-		sd.MaleObj.transform.position = new Vector3(1, 0, 0);
 		sd.MaleModel = Model(sd.MaleObj);
 		Labels(sd, t, "FileText", "SaveTimeText");
 		sd.TextList = Obj("TextList", t);

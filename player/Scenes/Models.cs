@@ -56,20 +56,13 @@ public static partial class Scenes
 		GameObject go = Runtime.Prefab((gender == 0 ? "FemaleModel " : "MaleModel ") + no);
 		Add<Animator>(go);
 		Transform hips = Obj("Hips", go.transform).transform;
-		Transform body = Obj("Spine", hips).transform;
-		body.localPosition = new Vector3(0, 1.1f, 0);
-		Transform head = Obj("Head", body).transform;
-		head.localPosition = new Vector3(0, 0.5f, 0);
-		Obj("RightHand", body).transform.localPosition = new Vector3(0.3f, 0, 0.2f);
-		Obj("LeftHand", body).transform.localPosition = new Vector3(-0.3f, 0, 0.2f);
-		Obj("rightFoot_trigger", hips).transform.localPosition = new Vector3(0.1f, -0.9f, 0);
-		Obj("leftFoot_trigger", hips).transform.localPosition = new Vector3(-0.1f, -0.9f, 0);
+		Transform body = Bone("Spine", hips, 0, 1.1f, 0), head = Bone("Head", body, 0, 0.5f, 0);
+		Bone("RightHand", body, 0.3f, 0, 0.2f);
+		Bone("LeftHand", body, -0.3f, 0, 0.2f);
+		Bone("rightFoot_trigger", hips, 0.1f, -0.9f, 0);
+		Bone("leftFoot_trigger", hips, -0.1f, -0.9f, 0);
 		GameObject face = Obj("Face", go.transform);
-		Add<SkinnedMeshRenderer>(face, r =>
-		{
-			r.materials = new[] { new Material(null), new Material(null) };
-			r.materials[1].SetFloat("_Outline", 0.3f);
-		});
+		Skin(face);
 		Add<FaceTextureChange>(face, f => { f.gender = gender; f.TexList = Assets("Face", Faces, () => new Texture2D(1, 1)); });
 		Add<PlayerPartsScript>(go, p =>
 		{
@@ -81,6 +74,16 @@ public static partial class Scenes
 		});
 		extra?.Invoke(go);
 		return go;
+	}
+
+	/// <summary>A body's mesh: the face material first, then the clothes with an outline.</summary>
+	static void Skin(GameObject go)
+	{
+		Add<SkinnedMeshRenderer>(go, r =>
+		{
+			r.materials = new[] { new Material(null), new Material(null) };
+			r.materials[1].SetFloat("_Outline", 0.3f);
+		});
 	}
 
 	/// <summary>PlayerModel with every female and male costume.</summary>

@@ -35,9 +35,8 @@ public static partial class Scenes
 		Places(GameObject.Find("PositionMgr").GetComponent<PositionMgr>());
 		for (int k = 0; k < 12; k++)
 		{
-			GameObject leader = Obj("ClubLeader" + k, null, "Enemy");
+			GameObject leader = Put("ClubLeader" + k, ClubSpot(k, -2), "Enemy");
 			leader.layer = 15;
-			leader.transform.position = ClubSpot(k, -2);
 			leader.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 			Body(leader, girls, girlDoll);
 			int club = k;
@@ -50,10 +49,9 @@ public static partial class Scenes
 		Add<Animator>(police, a => { a.AddEvent("SlashTrigger", 0f, "AnimAttackStart"); a.AddEvent("SlashTrigger", 0.5f, "AnimAttack"); });
 		Add<NavMeshAgent>(police);
 		Add<AIEngine>(police);
-		Add<CapsuleCollider>(police, c => { c.center = new Vector3(0f, 0.9f, 0f); c.radius = 0.4f; c.height = 1.8f; });
+		Shape<CapsuleCollider>(police, new Vector3(0.4f, 1.8f, 0f), new Vector3(0f, 0.9f, 0f));
 		Add<ragdoll>(police, r => r.ragdollPrefab = boyDoll);
 		Add<Nameplate>(police);
-		Blank("PoliceUniform").transform.SetParent(police.transform, false);
 		Transform pistol = Bone("Pistol", police.transform, 0.25f, 1.4f, 0.7f);
 		Add<KeisatsuAI>(police, k =>
 		{
@@ -66,11 +64,10 @@ public static partial class Scenes
 		policeMgr.PoliceObjList = new[] { police };
 		policeMgr.PositionObj = Spot("PoliceGate", null, -20f, -23f, 0f);
 
-		GameObject cat = Obj("Cat", null, "Neko");
-		cat.transform.position = new Vector3(-52.15f, 0.68f, 7.85f);
+		GameObject cat = Put("Cat", new Vector3(-52.15f, 0.68f, 7.85f), "Neko");
 		Add<NavMeshAgent>(cat);
 		Add<AIEngine>(cat);
-		Add<CapsuleCollider>(cat, c => { c.center = new Vector3(0f, 0.2f, 0f); c.radius = 0.2f; c.height = 0.4f; });
+		Shape<CapsuleCollider>(cat, new Vector3(0.2f, 0.4f, 0f), new Vector3(0f, 0.2f, 0f));
 		Add<Animator>(Obj("CatModel", cat.transform));
 		Add<CatAI>(cat, c => { c.TransHead = Bone("CatHead", cat.transform, 0f, 0.35f, 0.2f); c.HomeObj = Spot("CatHome", null, -52.15f, 7.85f, 0f); });
 		Cat.SmoothFollow follow = Add<Cat.SmoothFollow>(Obj("CatCam"));
@@ -82,9 +79,7 @@ public static partial class Scenes
 		UnityEngine.Object.Instantiate(drops[(int)PlayerWeapon.EWeaponType.eMop], new Vector3(-70.4f, 0.98f, 18.6f), Quaternion.identity).name = "Mop";
 
 		HairPhysics(player);
-		GameObject wind = Obj("WindZone");
-		wind.transform.position = new Vector3(-49f, 0.68f, -5.5f);
-		Add<PhysicalBoneWindZone>(wind, w => { w.windMode = WindZoneMode.Spherical; w.windMain = 3f; w.radius = 10f; });
+		Add<PhysicalBoneWindZone>(Put("WindZone", new Vector3(-49f, 0.68f, -5.5f)), w => { w.windMode = WindZoneMode.Spherical; w.windMain = 3f; w.radius = 10f; });
 	}
 
 	/// <summary>The markers of PositionMgr: lists keyed by StudentNo (seats with their bags, eat spots, teachers' spots at
@@ -108,7 +103,7 @@ public static partial class Scenes
 		{
 			GameObject wall = Spot("ClassroomWall", root, x, z, 0f);
 			wall.layer = 17;
-			Add<BoxCollider>(wall, c => { c.center = new Vector3(0f, 1.5f, 0f); c.size = new Vector3(w, 3f, d); });
+			Shape<BoxCollider>(wall, new Vector3(w, 3f, d), new Vector3(0f, 1.5f, 0f));
 		}
 		pm.MorningList = new GameObject[30];
 		for (int i = 0; i < 30; i++)
@@ -159,17 +154,9 @@ public static partial class Scenes
 
 	static GameObject Spot(string name, Transform parent, float x, float z, float yaw)
 	{
-		GameObject go = Obj(name, parent);
-		go.transform.position = new Vector3(x, 0.68f, z);
+		GameObject go = Put(name, new Vector3(x, 0.68f, z), null, parent);
 		go.transform.rotation = Quaternion.Euler(0f, yaw, 0f);
 		return go;
-	}
-
-	static Transform Bone(string name, Transform parent, float x, float y, float z)
-	{
-		Transform t = Obj(name, parent).transform;
-		t.localPosition = new Vector3(x, y, z);
-		return t;
 	}
 
 	/// <summary>A person prefab: walks by NavMeshAgent and AIEngine, is built from its costume list by NpcModel, and leaves a body.</summary>
@@ -188,7 +175,7 @@ public static partial class Scenes
 
 	static void Body(GameObject go, GameObject[] costumes, GameObject doll)
 	{
-		Add<CapsuleCollider>(go, c => { c.center = new Vector3(0f, 0.9f, 0f); c.radius = 0.3f; c.height = 1.8f; });
+		Shape<CapsuleCollider>(go, new Vector3(0.3f, 1.8f, 0f), new Vector3(0f, 0.9f, 0f));
 		Add<NpcModel>(go, m => m.ModelList = costumes);
 		Add<ragdoll>(go, r => r.ragdollPrefab = doll);
 	}
@@ -224,7 +211,7 @@ public static partial class Scenes
 			Add<SenseiWeapon>(go, w => { w.anim = anim; w.WeponList = new[] { null, phone }; w.RightHandTrans = hand; w.EyeTrans = head; });
 		else
 		{
-			Add<SmoothLookAnim>(go, s => s.HeadBone = head);
+			Add<SmoothLookAnim>(go);
 			Add<StudentWeapon>(go, w =>
 			{
 				w.anim = anim;
@@ -238,14 +225,9 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>The body's mesh: face material first (NpcFaceTexChange.matno 0), then the outlined clothes.</summary>
 	static void Face(GameObject go, Texture[] faces)
 	{
-		Add<SkinnedMeshRenderer>(go, r =>
-		{
-			r.materials = new[] { new Material(null), new Material(null) };
-			r.materials[1].SetFloat("_Outline", 0.3f);
-		});
+		Skin(go);
 		Add<NpcFaceTexChange>(go, f => f.TexList = faces);
 	}
 
@@ -261,11 +243,11 @@ public static partial class Scenes
 		go.tag = "doll";
 		Add<DollObj>(go, d => d.GenderNo = gender);
 		GameObject hips = Obj("Hips", go.transform, "Pushable");
-		Add<Rigidbody>(hips, r => { r.useGravity = false; r.drag = 3f; });
-		Add<BoxCollider>(hips, c => { c.center = new Vector3(0f, 0.85f, 0f); c.size = new Vector3(0.5f, 1.7f, 0.4f); });
+		Rigid(hips, false).drag = 3f;
+		Shape<BoxCollider>(hips, new Vector3(0.5f, 1.7f, 0.4f), new Vector3(0f, 0.85f, 0f));
 		GameObject corpse = Obj("Corpse", hips.transform, "LookShitai");
 		corpse.layer = 27;
-		Add<BoxCollider>(corpse, c => { c.center = new Vector3(0f, 0.85f, 0f); c.size = new Vector3(0.5f, 1.7f, 0.4f); });
+		Shape<BoxCollider>(corpse, new Vector3(0.5f, 1.7f, 0.4f), new Vector3(0f, 0.85f, 0f));
 		Add<Shitai>(corpse, s => s.dollobj = go.GetComponent<DollObj>());
 		Transform spine = Bone("Spine", hips.transform, 0f, 1.1f, 0f), head = Bone("Head", spine, 0f, 0.5f, 0f);
 		Face(go, faces);
@@ -285,14 +267,12 @@ public static partial class Scenes
 	{
 		GameObject parked = Runtime.Prefab(name);
 		parked.tag = "Vehicle";
-		Add<Rigidbody>(parked, r => r.isKinematic = true);
-		Add<BoxCollider>(parked, c => { c.isTrigger = true; c.center = new Vector3(0f, 0.7f, 0f); c.size = new Vector3(1.6f, 1.4f, bike ? 2f : 3.6f); });
-		Blank(name + "Body").transform.SetParent(parked.transform, false);
+		Rigid(parked);
+		Shape<BoxCollider>(parked, new Vector3(1.6f, 1.4f, bike ? 2f : 3.6f), new Vector3(0f, 0.7f, 0f), true);
 
 		GameObject ridden = Runtime.Prefab(name + "Ridden");
-		Add<Rigidbody>(ridden, r => r.useGravity = false);
-		Add<BoxCollider>(ridden, c => { c.isTrigger = true; c.center = new Vector3(0f, 0.7f, 0.4f); c.size = new Vector3(1.2f, 1.4f, bike ? 2f : 3.6f); });
-		Blank(name + "RiddenBody").transform.SetParent(ridden.transform, false);
+		Rigid(ridden, false);
+		Shape<BoxCollider>(ridden, new Vector3(1.2f, 1.4f, bike ? 2f : 3.6f), new Vector3(0f, 0.7f, 0.4f), true);
 		if (bike) Add<RMCRealisticMotorcycleController>(ridden); else Add<SCC_Inputs>(ridden);
 		Transform handleL = Bone("HandleL", ridden.transform, -0.3f, 1.1f, 0.6f), handleR = Bone("HandleR", ridden.transform, 0.3f, 1.1f, 0.6f);
 		Transform pedalL = Bone("PedalL", ridden.transform, -0.2f, 0.3f, 0f), pedalR = Bone("PedalR", ridden.transform, 0.2f, 0.3f, 0f);
@@ -320,8 +300,7 @@ public static partial class Scenes
 	/// </summary>
 	static void HairPhysics(GameObject player)
 	{
-		GameObject head = Obj("HairCollider", player.transform);
-		head.transform.localPosition = new Vector3(0f, 1.6f, 0f);
+		GameObject head = Bone("HairCollider", player.transform, 0f, 1.6f, 0f).gameObject;
 		Add<SphereCollider>(head, c => { c.radius = 0.1f; c.enabled = false; });
 		PhysicalBoneCollider collider = Add<PhysicalBoneCollider>(head);
 		PlayerModel model = player.GetComponentInChildren<PlayerModel>();

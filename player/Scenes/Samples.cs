@@ -19,22 +19,8 @@ public static partial class Scenes
 	/// <summary>The sample's own AdmobManager, its events wired to the sample's info handlers; the buttons call the controller.</summary>
 	static void BuildAdmobSample()
 	{
-		SampleSceneController s = Add<SampleSceneController>(Obj("SampleSceneController"), c => c.infoLabel = Add<Text>(Obj("InfoLabel"), t => t.text = "Info:\n"));
-		Add<AdmobManager>(Obj("AdmobManager"), m =>
-		{
-			m.OnInterstitialLoaded.AddListener(s.OnInterstitialLoaded);
-			m.OnInterstitialFailedToLoad.AddListener(s.OnInterstitialFailedToLoad);
-			m.OnInterstitialOpened.AddListener(s.OnInterstitialOpened);
-			m.OnInterstitialClosed.AddListener(s.OnInterstitialClosed);
-			m.OnInterstitialLeavingApp.AddListener(s.OnInterstitialLeavingApp);
-			m.OnRewardedVideoLoaded.AddListener(s.OnRewardedVideolLoaded);
-			m.OnRewardedVideoFailedToLoad.AddListener(s.OnRewardedVideoFailedToLoad);
-			m.OnRewardedVideoOpened.AddListener(s.OnRewardedVideoOpened);
-			m.OnRewardedVideoClosed.AddListener(s.OnRewardedVideoClosed);
-			m.OnRewardedVideoLeavingApp.AddListener(s.OnRewardedVideoLeavingApp);
-			m.OnRewardedVideoStarted.AddListener(s.OnRewardedVideoStarted);
-			m.OnRewardedVideoEnded.AddListener(s.OnRewardedVideoEnded);
-		});
+		SampleSceneController s = Add<SampleSceneController>(Obj("SampleSceneController"), c => c.infoLabel = Label("InfoLabel", null, "Info:\n"));
+		Add<AdmobManager>(Obj("AdmobManager"), m => WireAds(m, s));
 	}
 
 	/// <summary>The example's widgets; its buttons pass them to QuickSaveExample, each colour slider updates its channel and the image.</summary>

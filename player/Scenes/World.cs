@@ -27,26 +27,6 @@ public static partial class Scenes
 	static void BuildWorld()
 	{
 		Vector3 s = WorldSpawn;
-		GameObject Put(string name, Vector3 pos, string tag = null, Transform parent = null)
-		{
-			GameObject g = Obj(name, parent, tag);
-			g.transform.position = pos;
-			return g;
-		}
-		T Shape<T>(GameObject g, Vector3 size, Vector3 center, bool trigger = false) where T : Collider
-		{
-			return Add<T>(g, c =>
-			{
-				c.isTrigger = trigger;
-				if (c is BoxCollider b) { b.size = size; b.center = center; }
-				if (c is SphereCollider sp) { sp.radius = size.x; sp.center = center; }
-			});
-		}
-		Rigidbody Body(GameObject g, bool kinematic = true, bool gravity = false)
-		{
-			return Add<Rigidbody>(g, r => { r.isKinematic = kinematic; r.useGravity = gravity; });
-		}
-		Text Label(string name, Transform parent, string text = "") { return Add<Text>(Obj(name, parent), t => t.text = text); }
 		GameObject Rect(string name, Transform parent = null)
 		{
 			GameObject g = parent == null ? Runtime.Prefab(name) : Obj(name, parent);
@@ -92,7 +72,7 @@ public static partial class Scenes
 		{
 			GameObject g = Blank(n);
 			Shape<BoxCollider>(g, Vector3.one * 0.5f, Vector3.zero);
-			Body(g, false, true);
+			Rigid(g, false, true);
 			Add<RigidBodyDelete>(g);
 			return g;
 		}));
@@ -100,13 +80,13 @@ public static partial class Scenes
 		Add<TextEffect>(text, t => t.m_textMesh = Add<TextMesh>(text));
 		GameObject blow = Runtime.Prefab("BlowCollision"), bullet = Blank("MagmaShot"), ice = Fx("IceStrike", 1f);
 		Shape<SphereCollider>(blow, Vector3.one * 0.5f, Vector3.zero, true);
-		Body(blow);
+		Rigid(blow);
 		Add<BlowCollision>(blow);
 		Shape<SphereCollider>(bullet, Vector3.one * 0.2f, Vector3.zero);
-		Body(bullet);
+		Rigid(bullet);
 		Add<PoliceBullet>(bullet);
 		Shape<SphereCollider>(ice, Vector3.one * 1.5f, Vector3.zero, true);
-		Body(ice);
+		Rigid(ice);
 		Add<EnemyDeadCollsion>(ice);
 		Add<EffectMgr>(Obj("EffectMgr"), e =>
 		{
@@ -201,7 +181,6 @@ public static partial class Scenes
 			p.CameraButton = Label("CameraButton", t, "Camera").gameObject;
 			p.PoliceButton = Label("PoliceButton", t, "Police").gameObject;
 			p.SaveButton = Label("PhoneSaveButton", t, "Save").gameObject;
-			p.BackButton = Label("BackButton", t, "Back").gameObject;
 			p.MoneyText = Add<TextMeshProUGUI>(Obj("MoneyText", t));
 			p.StudentImg = Obj("StudentImg", t);
 			p.StudentText = Label("StudentText", p.StudentImg.transform);
@@ -259,7 +238,7 @@ public static partial class Scenes
 			g.tag = "PickUp";
 			Add<ItemWepon>(g, w => w.No = no);
 			Shape<BoxCollider>(g, Vector3.one * 0.4f, Vector3.zero);
-			Body(g);
+			Rigid(g);
 			Add<RotationY>(g, r => r.mesh = g.GetComponent<MeshRenderer>());
 			return g;
 		}
@@ -281,8 +260,7 @@ public static partial class Scenes
 		Add<LineRenderer>(held[12]);
 		Add<PlayerGun>(held[12], g =>
 		{
-			g.StartPos = Obj("Muzzle", g.transform);
-			g.StartPos.transform.localPosition = new Vector3(0, 0, 0.6f);
+			g.StartPos = Bone("Muzzle", g.transform, 0, 0, 0.6f).gameObject;
 			g.layerMask = 1 | (1 << 13) | (1 << 15) | (1 << 17) | (1 << 19);
 		});
 		GameObject Item(string name, int no, Vector3 pos)
@@ -330,12 +308,9 @@ public static partial class Scenes
 				a.AddEvent("SlashTrigger", 0f, "AnimAttackStart");
 				a.AddEvent("SlashTrigger", 0.3f, "AttackAnimation", "start");
 			});
-			w.EyeTrans = Obj("Head", clerkModel.transform).transform;
-			w.EyeTrans.localPosition = new Vector3(0, 1.6f, 0);
-			w.RightHandTrans = Obj("RightHand", clerkModel.transform).transform;
-			w.RightHandTrans.localPosition = new Vector3(0.3f, 1.1f, 0.3f);
+			w.EyeTrans = Bone("Head", clerkModel.transform, 0, 1.6f, 0);
+			w.RightHandTrans = Bone("RightHand", clerkModel.transform, 0.3f, 1.1f, 0.3f);
 		});
-		Blank("ClerkBody").transform.SetParent(clerkModel.transform, false);
 		GameObject clerkDoll = Blank("ClerkDoll");
 		clerkDoll.tag = "doll";
 		Add<DollObj>(clerkDoll);
@@ -343,16 +318,14 @@ public static partial class Scenes
 		clerk.transform.rotation = Quaternion.Euler(0, 180, 0);
 		Add<UnityEngine.AI.NavMeshAgent>(clerk);
 		Add<AIEngine>(clerk);
-		Add<CapsuleCollider>(clerk, c => { c.center = new Vector3(0, 0.9f, 0); c.height = 1.8f; c.radius = 0.3f; });
-		Add<NpcModel>(clerk, m => m.ModelList = new[] { clerkModel, clerkModel, clerkModel });
-		Add<ragdoll>(clerk, r => r.ragdollPrefab = clerkDoll);
+		Body(clerk, new[] { clerkModel, clerkModel, clerkModel }, clerkDoll);
 		Add<NpcAI>(clerk, n => n.NpcNo = NpcAI.NPCType.StoreClerk);
 
 		// ---- west: doors of each kind, the shower, the incinerator ----
-		GameObject Leaf(string name, Transform parent, Vector3 local)
+		// Doors and the classroom clock move in OnWillRenderObject: they need a renderer.
+		GameObject Leaf(string name, Transform parent, float x, float y, float z)
 		{
-			GameObject g = Obj(name, parent);
-			g.transform.localPosition = local;
+			GameObject g = Bone(name, parent, x, y, z).gameObject;
 			Add<MeshRenderer>(g);
 			return g;
 		}
@@ -364,7 +337,7 @@ public static partial class Scenes
 		}
 		DoorMove Slide(string name, Transform parent, float dz)
 		{
-			return Add<DoorMove>(Leaf(name, parent, new Vector3(0, 1, dz)), d =>
+			return Add<DoorMove>(Leaf(name, parent, 0, 1, dz), d =>
 			{
 				d.EndPosObj = Obj(name + "Open", parent);
 				d.EndPosObj.transform.localPosition = new Vector3(0, 1, dz + (dz < 0 ? -1.5f : 1.5f));
@@ -372,7 +345,7 @@ public static partial class Scenes
 		}
 		DoorRot Swing(string name, Transform parent, float dz)
 		{
-			return Add<DoorRot>(Leaf(name, parent, new Vector3(0, 1, dz)), d =>
+			return Add<DoorRot>(Leaf(name, parent, 0, 1, dz), d =>
 			{
 				d.EndRotObj = Obj(name + "Open", parent);
 				d.EndRotObj.transform.rotation = Quaternion.Euler(0, 90, 0);
@@ -390,7 +363,7 @@ public static partial class Scenes
 		Add<HWDoor>(door, d => { d.doorrotR = Swing("HouseDoorRight", door.transform, 0.5f); d.doorrotL = Swing("HouseDoorLeft", door.transform, -0.5f); });
 		door = Zone("HomeDoor", -20);
 		Add<HomeDoor>(door);
-		Add<Animation>(Leaf("HomeDoorLeaf", door.transform, new Vector3(0, 1, 0)));
+		Add<Animation>(Bone("HomeDoorLeaf", door.transform, 0, 1, 0).gameObject);
 		GameObject shower = Zone("Shower", -24);
 		Add<Shawer>(shower, sh => { sh.EffectObj = Obj("ShowerWater", shower.transform); Add<ParticleSystem>(sh.EffectObj); Add<ParticlePause>(sh.EffectObj); sh.EffectObj.SetActive(false); });
 		GameObject burner = Put("Incinerator", s + new Vector3(-28, 0, 0), "Incinerator");
@@ -412,7 +385,7 @@ public static partial class Scenes
 				if (n == "Fire") b.FireParticle = ps; else b.SmokeParticle = ps;
 			}
 		});
-		Add<ClassRoomClock>(Leaf("ClassroomClock", null, s + new Vector3(0, 3, 10)), c =>
+		Add<ClassRoomClock>(Leaf("ClassroomClock", null, s.x, s.y + 3, s.z + 10), c =>
 		{
 			c.pointerMinutes = Obj("ClassroomMinuteHand", c.transform);
 			c.pointerHours = Obj("ClassroomHourHand", c.transform);
@@ -420,8 +393,8 @@ public static partial class Scenes
 
 		// ---- the player ----
 		GameObject player = Put("Player", s, "Player");
-		Add<CapsuleCollider>(player, c => { c.center = new Vector3(0, 1, 0); c.height = 1.4f; c.radius = 0.3f; });
-		Body(player);
+		Shape<CapsuleCollider>(player, new Vector3(0.3f, 1.4f, 0), new Vector3(0, 1, 0));
+		Rigid(player);
 		Add<Pad>(player);
 		Add<BigMode>(player);
 		GameObject arrow = Runtime.Prefab("TalkArrow");
@@ -429,33 +402,29 @@ public static partial class Scenes
 		PlayerTalk talk = Add<PlayerTalk>(player, t => t.ArrowObj = arrow);
 		GameObject look = Obj("LookCollider", player.transform, "LookPlayer");
 		look.layer = 26;
-		GameObject target = Obj("CameraTarget", player.transform);
-		target.transform.localPosition = new Vector3(0, 1.3f, 0);
-		camMode.TargetObj = target;
-		GameObject effectPoint = Obj("EffectPoint", player.transform);
-		effectPoint.transform.localPosition = new Vector3(0, 1.2f, 1);
+		camMode.TargetObj = Bone("CameraTarget", player.transform, 0, 1.3f, 0).gameObject;
 		GameObject doll = Blank("PlayerDoll");
 		Add<playerdoll>(doll);
 		GameObject blood = Runtime.Prefab("BloodCollision");
 		Shape<SphereCollider>(blood, Vector3.one * 0.1f, Vector3.zero, true);
-		Body(blood, false, true);
+		Rigid(blood, false, true);
 		Add<BloodCollision>(blood, b => b.f1 = new Texture2D(1, 1));
 		GameObject shovel = Runtime.Prefab("ShovelCollision");
 		shovel.tag = "ShovelCollision";
 		Shape<SphereCollider>(shovel, Vector3.one * 0.5f, Vector3.zero, true);
-		Body(shovel);
+		Rigid(shovel);
 		Add<AutoDelete>(shovel, a => a.deltime = 1f);
 		PlayerModel model = Model(player, go => PlayerParts(go, held, doll));
 		Add<TPSPlayer>(player, p =>
 		{
-			p.LookCollider = Add<CapsuleCollider>(look, c => { c.isTrigger = true; c.center = new Vector3(0, 1, 0); c.height = 1.4f; c.radius = 0.3f; });
+			p.LookCollider = Shape<CapsuleCollider>(look, new Vector3(0.3f, 1.4f, 0), new Vector3(0, 1, 0), true);
 			p.m_JoyStickL = joystick;
 			p.m_OrbitCom = orbit;
 			p.ShareButton = share;
 			p.m_CameraMode = camMode;
 			p.talkui = talkUi;
 			p.m_PlayerModel = model;
-			p.EffectPoint = effectPoint;
+			p.EffectPoint = Bone("EffectPoint", player.transform, 0, 1.2f, 1).gameObject;
 			p.BloodCollision = blood;
 			p.ShovelCollision = shovel;
 			p.incinerator = incinerator;
@@ -534,24 +503,23 @@ public static partial class Scenes
 			w.RootObj = go.FindDeep("Hips");
 			w.LShoulderObj = go.FindDeep("LeftHand");
 			w.ModelRender = go.GetComponentsInChildren<SkinnedMeshRenderer>();
-			w.PushPoint = Obj("PushPoint", go.transform);
-			w.PushPoint.transform.localPosition = new Vector3(0, 1, 0.8f);
+			w.PushPoint = Bone("PushPoint", go.transform, 0, 1, 0.8f).gameObject;
 		});
 		GameObject pick = Obj("PickPoint", go.transform);
-		Add<BoxCollider>(pick, c => { c.isTrigger = true; c.center = new Vector3(0, 1, 0.8f); c.size = new Vector3(1.2f, 2, 1.6f); });
+		Shape<BoxCollider>(pick, new Vector3(1.2f, 2, 1.6f), new Vector3(0, 1, 0.8f), true);
 		Add<PickPoint>(pick, p =>
 		{
 			p.grabBox = Obj("GrabBox", go.transform);
-			Add<Rigidbody>(p.grabBox, r => { r.isKinematic = true; r.useGravity = false; });
+			Rigid(p.grabBox);
 		});
 		GameObject attack = Obj("AttackBox", go.transform);
-		Add<BoxCollider>(attack, c => { c.isTrigger = true; c.center = new Vector3(0, 1, 0.9f); c.size = new Vector3(1, 1.5f, 1.4f); });
+		Shape<BoxCollider>(attack, new Vector3(1, 1.5f, 1.4f), new Vector3(0, 1, 0.9f), true);
 		Add<PlayerAttack>(attack);
-		Add<BoxCollider>(Obj("BloodC", go.transform, "BloodC"), c => { c.isTrigger = true; c.center = new Vector3(0, 1, 0); c.size = new Vector3(1, 2, 1); });
+		Shape<BoxCollider>(Obj("BloodC", go.transform, "BloodC"), new Vector3(1, 2, 1), new Vector3(0, 1, 0), true);
 		foreach (string foot in new[] { "rightFoot_trigger", "leftFoot_trigger" })
 		{
 			GameObject f = go.FindDeep(foot);
-			Add<SphereCollider>(f, c => { c.isTrigger = true; c.radius = 0.15f; });
+			Shape<SphereCollider>(f, Vector3.one * 0.15f, Vector3.zero, true);
 			Add<PlayerFoot>(f);
 		}
 		Add<ragdoll>(go, r => r.ragdollPrefab = doll);

@@ -69,7 +69,6 @@ namespace UnityEngine
 			if (old != value) m_Fired.Add(name + "=" + value);
 		}
 
-		public float GetFloat(string name) { m_Floats.TryGetValue(name, out float v); return v; }
 		public void SetFloat(string name, float value) { m_Floats[name] = value; }
 
 		public void SetTrigger(string name) { m_Fired.Add(name); }

@@ -5,18 +5,14 @@ namespace UnityEngine.AI
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
-		public float stoppingDistance;
 		public bool isStopped;
 
 		Vector3 m_Destination;
 		bool m_HasPath;
 
-		public Vector3 destination { get { return m_Destination; } set { SetDestination(value); } }
-
 		/// <summary>True from SetDestination until the agent arrives (or Warp).</summary>
 		public bool hasPath { get { return m_HasPath; } }
-
-		public float remainingDistance { get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; } }
+		public float remainingDistance { get { return m_HasPath ? (m_Destination - transform.position).magnitude : 0f; } }
 
 		/// <summary>The path is the straight line, found at once.</summary>
 		public bool SetDestination(Vector3 target)
@@ -33,20 +29,19 @@ namespace UnityEngine.AI
 			return true;
 		}
 
-		// Steps toward the destination, facing the way it walks (yaw only), and stops within
-		// stoppingDistance (or 0.01).
+		// Steps toward the destination, facing the way it walks (yaw only), and stops within 0.01.
 		void Update()
 		{
 			if (!m_HasPath || isStopped) return;
 			Vector3 to = m_Destination - transform.position;
-			float left = to.magnitude - stoppingDistance;
+			float left = to.magnitude;
 			if (left > 0.01f)
 			{
 				Vector3 dir = to.normalized;
 				transform.position += dir * Mathf.Min(speed * Time.deltaTime, left);
 				dir.y = 0f;
 				if (speed > 0f && dir.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(dir);
-				left = (m_Destination - transform.position).magnitude - stoppingDistance;
+				left = (m_Destination - transform.position).magnitude;
 			}
 			if (left <= 0.01f) m_HasPath = false;
 		}

@@ -133,8 +133,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Transform transform { get { return rigidbody ? rigidbody.transform : collider.transform; } }
 
 		internal Collision(Collider other) { collider = other; }
 	}
@@ -257,7 +255,7 @@ namespace UnityEngine
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
-					if (bodies[i] == null && bodies[j] == null || bodies[i] == bodies[j]) continue;
+					if (bodies[i] == bodies[j]) continue;	// one body, or none on either side
 					if (!bounds[i].Intersects(bounds[j])) continue;
 					var key = s_Pairs.ContainsKey((cols[j], cols[i])) ? (cols[j], cols[i]) : (cols[i], cols[j]);
 					bool trigger = cols[i].isTrigger || cols[j].isTrigger;

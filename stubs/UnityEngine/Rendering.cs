@@ -21,7 +21,6 @@ namespace UnityEngine
 	{
 		Vector3[] m_Positions = new Vector3[2];
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public Vector3 GetPosition(int index) => m_Positions[index];
 	}
 
 	// HasProperty is true for a property that has been set (the host seeds e.g. "_Outline" with SetFloat).
@@ -33,7 +32,6 @@ namespace UnityEngine
 		public Texture mainTexture;
 		public Material(Shader shader) { this.shader = shader; }
 		public void SetFloat(string name, float value) { m_Floats[name] = value; }
-		public float GetFloat(string name) => m_Floats.TryGetValue(name, out float v) ? v : 0f;
 		public void SetInt(string name, int value) { m_Floats[name] = value; }
 		public bool HasProperty(string name) => m_Floats.ContainsKey(name);
 	}
@@ -56,9 +54,7 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture;
-		public Rect rect;
-		public Vector2 pivot;
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
 	}
 	public static class Graphics
 	{

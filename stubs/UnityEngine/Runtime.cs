@@ -213,7 +213,7 @@ namespace StandIn
 		}
 
 		// ---- Instantiate ----
-		internal static Object Clone(Object original, Transform parent, bool place, (Vector3 pos, Quaternion rot)? pose, bool worldPositionStays)
+		internal static Object Clone(Object original, (Vector3 pos, Quaternion rot)? pose)
 		{
 			if (original is GameObject || original is Component)
 			{
@@ -224,11 +224,9 @@ namespace StandIn
 					if (pair.Key is Component oc && !(oc is Transform)) CopyFields(oc, (Component)pair.Value, oc.GetType(), typeof(Component), map);
 					else if (pair.Key is RectTransform ort) CopyFields(ort, (Component)pair.Value, typeof(RectTransform), typeof(Transform), map);
 				Transform t = copy.transform;
-				t.m_LocalPosition = src.transform.position;
-				t.m_LocalRotation = src.transform.rotation;
+				t.m_LocalPosition = pose == null ? src.transform.position : pose.Value.pos;
+				t.m_LocalRotation = pose == null ? src.transform.rotation : pose.Value.rot;
 				t.m_LocalScale = src.transform.lossyScale;
-				if (parent != null) t.SetParent(parent, worldPositionStays || place);
-				if (place) { t.position = pose.Value.pos; t.rotation = pose.Value.rot; }
 				if (!building) foreach (Transform ct in copy.GetComponentsInChildren<Transform>()) AwakeObject(ct.gameObject);
 				return original is GameObject ? copy : map[original];
 			}
@@ -328,10 +326,10 @@ namespace StandIn
 			return m;
 		}
 
-		internal static void Call(Component c, string name, object arg = null)
+		internal static void Call(Component c, string name)
 		{
 			MethodInfo m = FindMethod(c.GetType(), name);
-			if (m != null) Invoke(c, m, arg);
+			if (m != null) Invoke(c, m, null);
 		}
 
 		static void Invoke(Component c, MethodInfo m, object arg)
@@ -411,7 +409,7 @@ namespace StandIn
 			foreach (Invocation i in invokes.Where(x => x.due <= Time.time + 1e-6f).OrderBy(x => x.due).ToList())
 			{
 				if (!invokes.Contains(i)) continue;
-				if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
+				if (i.repeat > 0f) i.due += i.repeat; else invokes.Remove(i);
 				if (!i.target || !i.target.gameObject.activeInHierarchy) continue;
 				MethodInfo m = FindMethod(i.target.GetType(), i.name);
 				if (m == null) Output.WriteLine("Trying to Invoke method: " + i.target.GetType().Name + "." + i.name + " couldn't be called.");
@@ -422,48 +420,29 @@ namespace StandIn
 		// ---- coroutines ----
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { m_Owner = owner };
-			co.m_Stack.Push(routine);
+			var co = new Coroutine { m_Owner = owner, m_Routine = routine };
 			coroutines.Add(co);
 			Step(co);
 			return co;
-		}
-
-		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
-		{
-			foreach (Coroutine co in coroutines.Where(c => c.m_Owner == owner && which(c)).ToList()) { co.m_Done = true; coroutines.Remove(co); }
 		}
 
 		static void RunCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToList())
 			{
-				if (co.m_Done || !coroutines.Contains(co)) continue;
-				if (co.m_WaitFor != null && !co.m_WaitFor.m_Done) continue;
-				if (co.m_WaitUntil > Time.time + 1e-6f) continue;
+				if (!coroutines.Contains(co) || co.m_WaitUntil > Time.time + 1e-6f) continue;
 				Step(co);
 			}
 		}
 
+		// Runs the routine to its next yield; a WaitForSeconds holds it that long.
 		static void Step(Coroutine co)
 		{
-			co.m_WaitFor = null;
-			co.m_WaitUntil = 0;
-			while (co.m_Stack.Count > 0)
-			{
-				IEnumerator e = co.m_Stack.Peek();
-				bool more;
-				try { more = e.MoveNext(); }
-				catch (Exception ex) { LogException(ex); more = false; co.m_Stack.Clear(); }
-				if (!more) { if (co.m_Stack.Count > 0) co.m_Stack.Pop(); continue; }
-				object y = e.Current;
-				if (y is IEnumerator nested) { co.m_Stack.Push(nested); continue; }
-				if (y is WaitForSeconds w) co.m_WaitUntil = Time.time + w.m_Seconds;
-				else if (y is Coroutine other) co.m_WaitFor = other;
-				return;
-			}
-			co.m_Done = true;
-			coroutines.Remove(co);
+			bool more;
+			try { more = co.m_Routine.MoveNext(); }
+			catch (Exception ex) { LogException(ex); more = false; }
+			if (!more) { coroutines.Remove(co); return; }
+			co.m_WaitUntil = co.m_Routine.Current is WaitForSeconds w ? Time.time + w.m_Seconds : 0f;
 		}
 	}
 }
@@ -477,30 +456,21 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : m_DeltaTime; } }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
 		internal static void BeginFrame(float step)
 		{
-			unscaledDeltaTime = step;
 			m_DeltaTime = step * timeScale;
 			time += m_DeltaTime;
-			unscaledTime += step;
 			frameCount++;
 		}
-		internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; time = unscaledTime = m_DeltaTime = 0; frameCount = 0; }
+		internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; time = m_DeltaTime = 0; frameCount = 0; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { StandIn.Runtime.Output.WriteLine(message); }
-		public static void LogWarning(object message) { StandIn.Runtime.Output.WriteLine(message); }
-		public static void LogError(object message) { StandIn.Runtime.Output.WriteLine(message); }
-		public static void LogException(Exception exception) { StandIn.Runtime.LogException(exception); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f) { }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
@@ -521,7 +491,6 @@ namespace UnityEngine
 			}
 		}
 		public static int targetFrameRate = -1;
-		public static bool isPlaying { get { return true; } }
 		public static void Quit() { StandIn.Runtime.QuitRequested = true; }
 		public static void OpenURL(string url) { StandIn.Runtime.Output.WriteLine("OpenURL: " + url); }
 	}
@@ -532,7 +501,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Gyroscope gyro { get; } = new Gyroscope();
 		public static int touchCount { get; set; }
-		public static string[] joystickNames = new string[0];
 
 		/// <summary>Stand-in: the host holds or lets go a pad button (or a key, by its KeyCode name).</summary>
 		public static void SetButton(string name, bool pressed)
@@ -548,10 +516,8 @@ namespace UnityEngine
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static bool GetButtonUp(string name) { return up.Contains(name); }
 		public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
-		public static string[] GetJoystickNames() { return joystickNames; }
+		public static string[] GetJoystickNames() { return new string[0]; }
 	}
 
 	public static class PlayerPrefs
@@ -568,20 +534,10 @@ namespace UnityEngine
 			}
 		}
 		internal static void Reload() { store = null; }
-		static void Set(string key, string value) { Store[key] = value; Save(); }
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Store)); }
 		public static bool HasKey(string key) { return Store.ContainsKey(key); }
-		public static void DeleteKey(string key) { Store.Remove(key); Save(); }
-		public static void DeleteAll() { Store.Clear(); Save(); }
-		public static void SetString(string key, string value) { Set(key, value); }
-		public static string GetString(string key, string defaultValue = "") { return Store.TryGetValue(key, out string v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-		public static int GetInt(string key, int defaultValue = 0) { return Store.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Store.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-		}
+		public static void SetString(string key, string value) { Store[key] = value; }
+		public static string GetString(string key) { return Store.TryGetValue(key, out string v) ? v : ""; }
 	}
 
 	public static class Resources
@@ -604,7 +560,6 @@ namespace UnityEngine
 			asset.name = Path.GetFileName(path);
 			return asset;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 }
 
@@ -613,7 +568,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public bool IsValid() { return true; }
 	}
 
 	public static class SceneManager
