@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using StandIn;
 using TMPro;
 using UnityEngine;
@@ -37,7 +38,7 @@ public static class Host
 			case "screen": Screen(); break;
 			case "tap": With(Rest(arg, rest), go => go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver)); break;
 			case "where":
-				With(Rest(arg, rest), go => Runtime.Output.WriteLine(go.name + ": position " + go.transform.position + " rotation " + go.transform.eulerAngles + " active " + go.activeInHierarchy));
+				With(Rest(arg, rest), go => Runtime.Output.WriteLine(Rest(arg, rest) + ": position " + go.transform.position + " rotation " + go.transform.eulerAngles + " active " + go.activeInHierarchy));
 				break;
 			case "click": With(arg, go => Click(go, rest)); break;
 			case "toggle": With(arg, go => go.GetComponent<Toggle>().isOn = rest == "on"); break;
@@ -49,9 +50,29 @@ public static class Host
 
 	static string Rest(string arg, string rest) { return rest == null ? arg : arg + " " + rest; }
 
-	static void With(string name, Action<GameObject> act)
+	/// <summary>
+	/// The object of that name, or a spawned person or body by the game's own number ("Student7", "Sensei101",
+	/// "Police126", "Body99"), as people keep the names of their prefabs.
+	/// </summary>
+	public static GameObject Find(string name)
 	{
 		GameObject go = GameObject.Find(name);
+		Match m = Regex.Match(name, @"^(Student|Sensei|Police|Body)(\d+)$");
+		if (go != null || !m.Success) return go;
+		int n = int.Parse(m.Groups[2].Value);
+		Component c = m.Groups[1].Value switch
+		{
+			"Student" => UnityEngine.Object.FindObjectsOfType<GirlAI>().FirstOrDefault(g => g.GetIndex() == n),
+			"Sensei" => UnityEngine.Object.FindObjectsOfType<SenseiAI>().FirstOrDefault(g => g.GetIndex() == n),
+			"Police" => UnityEngine.Object.FindObjectsOfType<KeisatsuAI>().FirstOrDefault(g => g.GetShitaiNo() == n),
+			_ => UnityEngine.Object.FindObjectsOfType<DollObj>().FirstOrDefault(g => g.GetNo() == n),
+		};
+		return c ? c.gameObject : null;
+	}
+
+	static void With(string name, Action<GameObject> act)
+	{
+		GameObject go = Find(name);
 		if (go == null) { Runtime.Output.WriteLine("no object " + name); return; }
 		try { act(go); }
 		catch (Exception e) { Runtime.LogException(e is TargetInvocationException t ? t.InnerException : e); }
@@ -89,11 +110,12 @@ public static class Host
 	static void Screen()
 	{
 		Runtime.Output.WriteLine("scene: " + Runtime.ActiveScene);
+		Runtime.Output.WriteLine("window: " + UnityEngine.Screen.width + "x" + UnityEngine.Screen.height + ", " + Application.targetFrameRate + " fps");
 		foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
 		{
 			string text = c is Text t && t.enabled ? t.text : c is TextMesh m && m.GetComponent<Renderer>() is Renderer r && r.enabled ? m.text : c is TMP_Text p && p.enabled ? p.text
 				: c is InputField f && f.enabled ? f.text : c is Toggle g && g.enabled ? (g.isOn ? "on" : "off")
-				: c is Image i && i.enabled && i.sprite != null ? "[" + i.sprite.name + "]" : null;
+				: c is Image i && i.enabled && i.sprite != null ? "[" + (i.sprite.texture != null ? i.sprite.texture.GetPixel(0, 0).ToString() : i.sprite.name) + "]" : null;
 			if (!string.IsNullOrEmpty(text)) Runtime.Output.WriteLine(c.name + ": " + text);
 		}
 	}

@@ -4,7 +4,8 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Starts a game through the loading screen. The title's button starts a free game (mode 0), the
 /// save-slot screen's Start button the slot's game (mode 1). The one on the loading screen
-/// (bLoadingScreen) goes on to the world after WaitTime.
+/// (bLoadingScreen) goes on to the world after WaitTime in real time, as the pause menu's Title
+/// leaves the time scale at 0.
 /// </summary>
 public class LoadSceneButton : MonoBehaviour
 {
@@ -12,11 +13,19 @@ public class LoadSceneButton : MonoBehaviour
 	public bool bLoadingScreen;
 	public float WaitTime = 1f;
 
+	float m_StartTime;
+
 	void Start()
 	{
-		if( bLoadingScreen )
+		m_StartTime = Time.unscaledTime;
+	}
+
+	void Update()
+	{
+		if( bLoadingScreen && Time.unscaledTime - m_StartTime >= WaitTime )
 		{
-			Invoke( "LoadNextScene", WaitTime );
+			bLoadingScreen = false;
+			SceneManager.LoadScene( "world" );
 		}
 	}
 
@@ -24,10 +33,5 @@ public class LoadSceneButton : MonoBehaviour
 	{
 		SaveData.GameMode = GameMode;
 		SceneManager.LoadScene( loadingScene );
-	}
-
-	void LoadNextScene()
-	{
-		SceneManager.LoadScene( "world" );
 	}
 }

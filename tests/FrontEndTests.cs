@@ -7,6 +7,8 @@ using Xunit;
 
 public class FrontEndTests
 {
+	const string Window = "window: 1820x1024, 60 fps\n";
+
 	/// <summary>Boots to the title, then runs the commands.</summary>
 	static string FromTitle(params string[] commands)
 	{
@@ -75,7 +77,7 @@ public class FrontEndTests
 		Assert.Contains("GraphicsText: High\n", o);
 		Assert.Contains("LanguageButton: [Language 0]\n", o);
 		Assert.Contains("FemaleUniform: [Female Uniform 0]\nMaleUniform: [Male Uniform 11]\n", o);
-		Before(o, "scene: creategirl", "scene: options\nLanguageButton: [Language 0]\nBgmButton: [BGM Off]");
+		Before(o, "scene: creategirl", "scene: options\n" + Window + "LanguageButton: [Language 0]\nBgmButton: [BGM Off]");
 		Assert.EndsWith("scene: title\n", o);
 		Assert.True(SaveData.bBgmOffFlag);
 		SaveData.bBgmOffFlag = false;
@@ -86,7 +88,7 @@ public class FrontEndTests
 	{
 		string o = FromTitle("click MissionButton", "wait 0.1", "click SelectMission OnSelect 2", "click SelectMission GotoBack", "wait 0.1",
 			"click MissionButton", "wait 0.1", "screen");
-		Before(o, "scene: title", "scene: mission\nMissionText: Mission 2\n");
+		Before(o, "scene: title", "scene: mission\n" + Window + "MissionText: Mission 2\n");
 	}
 
 	[Fact]
@@ -115,7 +117,7 @@ public class FrontEndTests
 		Assert.Equal(head.HairColor[1].color, head.HairObj.GetComponent<Renderer>().materials[0].color);
 		Assert.Equal("Face 4", girl.GetComponentInChildren<FaceTextureChange>().GetComponent<Renderer>().materials[0].mainTexture.name);
 		o = Play.Run(Scenes.Boot, "wait 1", "tap GirlEdit", "wait 0.1", "click FemaleSelect GotoHome", "wait 0.1");
-		Assert.EndsWith("scene: creategirl\nscene: title\n", o.Replace("\r", "").Replace("ad: AdMob banner at Top\nad: AdMob banner hidden\n", ""));
+		Assert.EndsWith("scene: creategirl\nad: AdMob banner at Top\nsound: decide\nad: AdMob banner hidden\nscene: title\n", o.Replace("\r", ""));
 		Assert.False(SaveManager.IsGameFile(0));
 	}
 
@@ -147,7 +149,7 @@ public class FrontEndTests
 			"click FemaleSelect SetHair 12", "click FemaleSelect GotoHome", "wait 0.1",
 			"click MaleSelect SetHair 3", "click MaleSelect GotoHome", "wait 0.5", "screen", "click StartButton", "wait 1.5");
 		Before(o, "scene: creategirl", "scene: createboy");
-		Before(o, "scene: createboy", "scene: savemain\nFileText: FILE: 0\n");
+		Before(o, "scene: createboy", "scene: savemain\n" + Window + "FileText: FILE: 0\n");
 		Assert.Contains("FemaleText: Female = Hina Aoki\nMaleText: Male = Ken Mori\n", o);
 		Before(o, "FemaleText", "scene: load\nInterstitial\n");
 		Before(o, "scene: load", "scene: world");

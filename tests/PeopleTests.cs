@@ -28,7 +28,7 @@ public class PeopleTests
 
 	static GirlAI Student(int i) => UnityEngine.Object.FindObjectsOfType<GirlAI>().FirstOrDefault(g => g.GetIndex() == i);
 	static SenseiAI Sensei(int i) => UnityEngine.Object.FindObjectsOfType<SenseiAI>().FirstOrDefault(g => g.GetIndex() == i);
-	static Vector3 At(string name) => GameObject.Find(name).transform.position;
+	static Vector3 At(string name) => Host.Find(name).transform.position;
 	static object State(Component ai) => ai.GetType().GetField("state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ai);
 
 	[Fact]
@@ -56,7 +56,7 @@ public class PeopleTests
 	public void AReportFetchesATeacherWhoFindsTheBodyAndPhonesThePolice()
 	{
 		World(BloodOff + Sword + "wait 12\nclick CanvasScript OnWarp 7\npush win_X\nwait 0.5\npush win_B\nwait 2");
-		Assert.NotNull(GameObject.Find("Body1"));
+		Assert.NotNull(Host.Find("Body1"));
 		Assert.Equal(GirlAI.StateType.ReportSensei, Student(3).GetState());
 		Assert.Equal(GirlAI.StateType.Shock, Student(4).GetState());
 		Then("wait 7");
@@ -87,7 +87,7 @@ public class PeopleTests
 	public void AKilledStudentBecomesABodyThatIsMoppedCarriedBurnedAndThePlayerWashes()
 	{
 		World(Sword + "wait 7\nclick CanvasScript OnWarp 8\npush win_X\nwait 1");
-		GameObject body = GameObject.Find("Body99");
+		GameObject body = Host.Find("Body99");
 		Assert.Null(Student(99));
 		Assert.True(SaveManager.m_data.bKill[99]);
 		Near(At("Seat99"), body.transform.position);
@@ -104,7 +104,7 @@ public class PeopleTests
 		string o = Then("push win_Y\npush win_B\nwait 15");
 		Assert.Contains("Erasure=99\n", o);
 		Assert.True(SaveManager.m_data.bErasure[99]);
-		Assert.Null(GameObject.Find("Body99"));
+		Assert.Null(Host.Find("Body99"));
 		Then("click CanvasScript OnWarp 11\nwait 1.5");
 		Assert.False(Me.IsBlood());
 		Assert.True(GameObject.Find("ShowerWater").activeSelf);
@@ -120,7 +120,7 @@ public class PeopleTests
 		Near(Me.transform.position, At("Police126"), 0.6f);
 		Student(7).State_Shock();
 		o = Then("push win_X\nwait 1");
-		Assert.NotNull(GameObject.Find("Body127"));
+		Assert.NotNull(Host.Find("Body127"));
 		Assert.False(VariableMgr.policeMgr.IsDiscovery());
 		Assert.Contains("SetTime=Morning\n", o);
 		Assert.Equal("", VariableMgr.bgmMgr.NowPlaying);
@@ -146,7 +146,7 @@ public class PeopleTests
 		Assert.True(Me.IsCar());
 		string o = Then("axis Vertical 1\nwait 0.8\naxis Vertical 0\nwait 0.2");
 		Assert.Contains("speed12\n", o);
-		Assert.NotNull(GameObject.Find("Body1"));
+		Assert.NotNull(Host.Find("Body1"));
 		Vector3 stop = At("CarRidden(Clone)");
 		Assert.True(stop.z > 19f);
 		Then("push win_A\nwait 0.3");
@@ -163,7 +163,7 @@ public class PeopleTests
 	[Fact]
 	public void TheCatFollowsThePlayerWhenAsked()
 	{
-		string o = World("wait 0.5\nscreen\npush win_Y\nwait 0.3\npush win_X\nwait 1\nwalk 0 -1 1\nwait 2");
+		string o = World("wait 0.5\nwalk 1 -1 0.45\nwait 0.2\nscreen\npush win_Y\nwait 0.3\npush win_X\nwait 1\nwalk 0 -1 1\nwait 2");
 		Assert.Contains("TalkName: (Y) Cat\n", o);
 		Near(Me.transform.position + new Vector3(0f, 0f, 3f), At("Cat"), 0.1f);
 		Assert.True(At("CatCam").z > At("Cat").z);
@@ -215,13 +215,13 @@ public class PeopleTests
 		Near(SaveManager.m_data.StudentPos[5], At("Body5"));
 		Assert.Null(Student(5));
 		Assert.Null(Student(6));
-		Assert.Null(GameObject.Find("Body6"));
+		Assert.Null(Host.Find("Body6"));
 
 		Assert.True(Student(8).OnDead(Vector3.zero));
 		Assert.False(Student(8).OnDead(Vector3.zero));
 		Assert.True(SaveManager.m_data.bKill[8]);
 		Then("wait 0.1");
-		GameObject.Find("Body8").GetComponent<DollObj>().KillObj();
+		Host.Find("Body8").GetComponent<DollObj>().KillObj();
 		Assert.True(SaveManager.m_data.bErasure[8]);
 		Assert.False(SaveManager.m_data.bErasure[5]);
 	}

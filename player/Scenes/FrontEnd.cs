@@ -59,6 +59,7 @@ public static partial class Scenes
 		SceneBtn("OptionButton", null, "options", 0);
 		SceneBtn("HowToPlayButton", null, "howtoplay", 0);
 		SceneBtn("MissionButton", null, "mission", 0);
+		SceneBtn("GameClearButton", null, "gameclear", 0);
 	}
 
 	static void BuildLoad()

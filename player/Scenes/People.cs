@@ -51,7 +51,6 @@ public static partial class Scenes
 		Add<AIEngine>(police);
 		Shape<CapsuleCollider>(police, new Vector3(0.4f, 1.8f, 0f), new Vector3(0f, 0.9f, 0f));
 		Add<ragdoll>(police, r => r.ragdollPrefab = boyDoll);
-		Add<Nameplate>(police);
 		Transform pistol = Bone("Pistol", police.transform, 0.25f, 1.4f, 0.7f);
 		Add<KeisatsuAI>(police, k =>
 		{
@@ -64,12 +63,12 @@ public static partial class Scenes
 		policeMgr.PoliceObjList = new[] { police };
 		policeMgr.PositionObj = Spot("PoliceGate", null, -20f, -23f, 0f);
 
-		GameObject cat = Put("Cat", new Vector3(-52.15f, 0.68f, 7.85f), "Neko");
+		GameObject cat = Put("Cat", new Vector3(-48.15f, 0.68f, 4.28f), "Neko");
 		Add<NavMeshAgent>(cat);
 		Add<AIEngine>(cat);
 		Shape<CapsuleCollider>(cat, new Vector3(0.2f, 0.4f, 0f), new Vector3(0f, 0.2f, 0f));
 		Add<Animator>(Obj("CatModel", cat.transform));
-		Add<CatAI>(cat, c => { c.TransHead = Bone("CatHead", cat.transform, 0f, 0.35f, 0.2f); c.HomeObj = Spot("CatHome", null, -52.15f, 7.85f, 0f); });
+		Add<CatAI>(cat, c => { c.TransHead = Bone("CatHead", cat.transform, 0f, 0.35f, 0.2f); c.HomeObj = Spot("CatHome", null, -48.15f, 4.28f, 0f); });
 		Cat.SmoothFollow follow = Add<Cat.SmoothFollow>(Obj("CatCam"));
 		foreach (var (field, value) in new (string, object)[] { ("target", cat.transform), ("distance", 3f), ("height", 1.5f), ("rotationDamping", 3f), ("heightDamping", 2f) })
 			typeof(Cat.SmoothFollow).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(follow, value);
@@ -169,7 +168,6 @@ public static partial class Scenes
 		Add<AIEngine>(go);
 		Body(go, costumes, doll);
 		ai(go);
-		Add<Nameplate>(go);
 		return go;
 	}
 
@@ -232,8 +230,8 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A body: it stays in the pose it was left in (no ragdoll solver here). "Hips" is what the player grabs
-	/// ("Pushable", a Rigidbody without gravity), "Corpse" what people see and the incinerator burns ("LookShitai",
+	/// A body: it keeps the pose it was left in (no ragdoll solver here). "Hips" is what the player grabs and lets
+	/// fall ("Pushable", a Rigidbody), "Corpse" what people see and the incinerator burns ("LookShitai",
 	/// layer 27); the blood stain (a decal in the "Blood" pool, which the mop fades) stays where the person fell.
 	/// SetDollNo dresses it with the person's look.
 	/// </summary>
@@ -243,7 +241,7 @@ public static partial class Scenes
 		go.tag = "doll";
 		Add<DollObj>(go, d => d.GenderNo = gender);
 		GameObject hips = Obj("Hips", go.transform, "Pushable");
-		Rigid(hips, false).drag = 3f;
+		Rigid(hips, false, true).drag = 3f;
 		Shape<BoxCollider>(hips, new Vector3(0.5f, 1.7f, 0.4f), new Vector3(0f, 0.85f, 0f));
 		GameObject corpse = Obj("Corpse", hips.transform, "LookShitai");
 		corpse.layer = 27;
@@ -255,7 +253,6 @@ public static partial class Scenes
 		GameObject stain = Obj("BloodStain", go.transform);
 		stain.transform.localScale = new Vector3(4f, 4f, 4f);
 		Add<Projection>(stain, pr => pr.pool = "Blood");
-		Add<Nameplate>(go);
 		return go;
 	}
 
@@ -276,11 +273,6 @@ public static partial class Scenes
 		if (bike) Add<RMCRealisticMotorcycleController>(ridden); else Add<SCC_Inputs>(ridden);
 		Transform handleL = Bone("HandleL", ridden.transform, -0.3f, 1.1f, 0.6f), handleR = Bone("HandleR", ridden.transform, 0.3f, 1.1f, 0.6f);
 		Transform pedalL = Bone("PedalL", ridden.transform, -0.2f, 0.3f, 0f), pedalR = Bone("PedalR", ridden.transform, 0.2f, 0.3f, 0f);
-		if (bike)
-		{
-			Add<BikeHandle>(Bone("FrontWheel", ridden.transform, 0f, 0.35f, 0.8f).gameObject);
-			Add<BikePedal>(Bone("Crank", ridden.transform, 0f, 0.3f, 0f).gameObject);
-		}
 		Add<PoliceCar>(ridden, p =>
 		{
 			p.CarObj = parked;
@@ -315,18 +307,5 @@ public static partial class Scenes
 					foreach (string n in new[] { "HairBone1", "HairBone2", "HairTip" }) t = Bone(n, t, 0f, 0f, -0.15f);
 					Add<PhysicalBoneManager>(hair, m => { m.boneRoots.Add(bone); m.globalColliders.Add(collider); });
 				}
-	}
-}
-
-/// <summary>The host's label for a spawned person or body ("Student12", "Sensei101", "Police126", "Body12"), so commands can name it.</summary>
-public class Nameplate : MonoBehaviour
-{
-	void Start()
-	{
-		GirlAI girl = GetComponent<GirlAI>();
-		SenseiAI sensei = GetComponent<SenseiAI>();
-		KeisatsuAI police = GetComponent<KeisatsuAI>();
-		DollObj doll = GetComponent<DollObj>();
-		name = girl ? "Student" + girl.GetIndex() : sensei ? "Sensei" + sensei.GetIndex() : police ? "Police" + police.GetShitaiNo() : "Body" + doll.GetNo();
 	}
 }

@@ -238,7 +238,7 @@ public static partial class Scenes
 			g.tag = "PickUp";
 			Add<ItemWepon>(g, w => w.No = no);
 			Shape<BoxCollider>(g, Vector3.one * 0.4f, Vector3.zero);
-			Rigid(g);
+			Rigid(g, false, true);
 			Add<RotationY>(g, r => r.mesh = g.GetComponent<MeshRenderer>());
 			return g;
 		}
@@ -257,6 +257,8 @@ public static partial class Scenes
 			Add<GiftModel>(Obj("Gift", g.transform), d => d.ModelList = giftModels);
 		Add<MopCollision>(held[4]);
 		Add<PlayerBike>(held[11], b => { b.PedalL = Obj("PedalL", b.transform); b.PedalR = Obj("PedalR", b.transform); });
+		Add<BikeHandle>(Bone("FrontWheel", held[11].transform, 0, 0.35f, 0.8f).gameObject);
+		Add<BikePedal>(Bone("Crank", held[11].transform, 0, 0.3f, 0).gameObject);
 		Add<LineRenderer>(held[12]);
 		Add<PlayerGun>(held[12], g =>
 		{
@@ -274,12 +276,18 @@ public static partial class Scenes
 		Add<CreateDrink>(Item("RocketDrink", 16, s + new Vector3(7.5f, 0.3f, 0)), c => c.No = (int)PlayerModel.EDrink.eDrink_Rocket);
 		Item("Gun", 12, s + new Vector3(10, 0.3f, 0));
 		Item("SoccerBall", 8, s + new Vector3(12.5f, 0.3f, 0));
+		Item("Bicycle", 11, s + new Vector3(17.5f, 0.3f, 0));
 		Add<EmbedObj>(Put("DigSpot", s + new Vector3(15, 0, 0)), e =>
 		{
 			Shape<BoxCollider>(e.gameObject, new Vector3(2, 1, 2), Vector3.zero, true);
 			e.ObjList = new GameObject[3];
 			for (int i = 0; i < 3; i++) { e.ObjList[i] = Obj("DigState" + i, e.transform); e.ObjList[i].SetActive(i == 1); }
 		});
+
+		// ---- the grounds' edge: walking in is death ----
+		GameObject deadZone = Put("DeadZone", s + new Vector3(10, 0, -10));
+		Shape<BoxCollider>(deadZone, new Vector3(4, 2, 4), new Vector3(0, 1, 0), true);
+		Add<PlayerDeadCollision>(deadZone);
 
 		// ---- shop corner: vending machine (north), cash register (south), seats and changing spots further south ----
 		GameObject machine = Put("VendingMachine", s + new Vector3(0, 0, 4), "VendingMachine");

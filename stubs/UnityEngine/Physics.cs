@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine's physics module (colliders, Rigidbody, joints, Physics): plain bounds overlap, no solver.
+// Stand-in for UnityEngine's physics module (colliders, Rigidbody, joints, Physics): plain bounds overlap; a falling body
+// rests on the solid collider below it, and there is no other solver.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -82,7 +83,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		/// <summary>Slows the body each step, as air and ground friction would (there is no ground contact here).</summary>
+		/// <summary>Slows the body each step, as air friction would.</summary>
 		public float drag;
 		public RigidbodyInterpolation interpolation;
 
@@ -154,7 +155,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
 		// Overlapping pairs of the last step, and whether each is a trigger pair.
 		static Dictionary<(Collider, Collider), bool> s_Pairs = new Dictionary<(Collider, Collider), bool>();
@@ -222,7 +223,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// One fixed step, called by the runtime after FixedUpdate: moves the non-kinematic bodies by
-		/// gravity and velocity, then sends trigger and collision messages for the pairs whose bounds
+		/// gravity and velocity (a falling body stops on top of a solid collider it reaches), then sends trigger and collision messages for the pairs whose bounds
 		/// overlap (at least one side with a Rigidbody, not both on the same one).
 		/// </summary>
 		public static void Simulate(float step)
@@ -236,7 +237,9 @@ namespace UnityEngine
 				if (rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * step;
 				rb.velocity *= Mathf.Clamp01(1f - rb.drag * step);
+				float bottom = Bottom(rb);
 				rb.transform.position += rb.velocity * step;
+				if (rb.velocity.y < 0f) Land(rb, bottom);
 			}
 			foreach (FixedJoint j in Object.FindObjectsOfType<FixedJoint>()) j.Hold();
 
@@ -266,6 +269,39 @@ namespace UnityEngine
 			foreach (var pair in s_Pairs)
 				if (!now.ContainsKey(pair.Key)) Notify(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit");
 			s_Pairs = now;
+		}
+
+		static Collider[] Solids(Rigidbody rb)
+		{
+			return System.Array.FindAll(rb.GetComponentsInChildren<Collider>(), c => Usable(c) && !c.isTrigger && c.attachedRigidbody == rb);
+		}
+
+		static float Bottom(Rigidbody rb)
+		{
+			float y = float.PositiveInfinity;
+			foreach (Collider c in Solids(rb)) y = Mathf.Min(y, c.bounds.min.y);
+			return y;
+		}
+
+		// The highest solid top the body's underside passed this step, under it: the body stands on it and stops.
+		static void Land(Rigidbody rb, float oldBottom)
+		{
+			Collider[] own = Solids(rb);
+			float bottom = Bottom(rb), top = float.NegativeInfinity;
+			foreach (Collider c in Colliders())
+			{
+				if (!Usable(c) || c.isTrigger || c.attachedRigidbody == rb) continue;
+				Bounds o = c.bounds;
+				if (o.max.y > oldBottom + 0.001f || o.max.y < bottom || o.max.y <= top) continue;
+				foreach (Collider m in own)
+				{
+					Bounds b = m.bounds;
+					if (o.min.x <= b.max.x && o.max.x >= b.min.x && o.min.z <= b.max.z && o.max.z >= b.min.z) { top = o.max.y; break; }
+				}
+			}
+			if (float.IsNegativeInfinity(top)) return;
+			rb.transform.position += new Vector3(0f, top - bottom, 0f);
+			rb.velocity = Vector3.zero;
 		}
 
 		static void Notify(Collider a, Collider b, bool trigger, string phase)

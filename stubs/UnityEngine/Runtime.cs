@@ -457,14 +457,16 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : m_DeltaTime; } }
 		public static float time { get; private set; }
+		public static float unscaledTime { get; private set; }
 		public static int frameCount { get; private set; }
 		internal static void BeginFrame(float step)
 		{
 			m_DeltaTime = step * timeScale;
 			time += m_DeltaTime;
+			unscaledTime += step;
 			frameCount++;
 		}
-		internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; time = m_DeltaTime = 0; frameCount = 0; }
+		internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; time = unscaledTime = m_DeltaTime = 0; frameCount = 0; }
 	}
 
 	public static class Debug
