@@ -11,7 +11,7 @@ public class BgmManager : MonoBehaviour
 	public float Volume = 1f;
 	public float FadeTime = 1f;
 
-	public string NowPlaying = "";	// 再生中の曲名（止まっていれば空）
+	string NowPlaying = "";	// 再生中の曲名（止まっていれば空）
 
 	static BgmManager instance;
 

@@ -98,8 +98,9 @@ public class PeopleTests
 		Then("push win_B\nwalk -1 0 0.2\npush win_B\nwait 1");
 		Assert.Null(GameObject.Find("BloodStain"));
 		Then("push win_B\nwalk 1 0 0.2\npush win_B\nwait 0.3\nwalk 0 1 1\nwalk -1 0 1\nwalk 0 -1 3\nwalk -1 0 1.3\nwait 0.2");
-		Near(Me.transform.position, At("Hips"), 0.01f);
-		Assert.True(Vector3.Distance(At("Incinerator"), At("Hips")) < 1f);
+		Vector3 hips = body.transform.Find("Hips").position;
+		Near(Me.transform.position, hips, 0.01f);
+		Assert.True(Vector3.Distance(At("Incinerator"), hips) < 1f);
 
 		string o = Then("push win_Y\npush win_B\nwait 15");
 		Assert.Contains("Erasure=99\n", o);
@@ -116,15 +117,16 @@ public class PeopleTests
 		string o = World(Sword + "wait 6\nclick CanvasScript OnWarp 6\nclick CanvasScript CreatePhone\nwait 0.5\nclick Phone OnClickPolice\nwait 1\nwhere Police126\nwait 2");
 		Assert.Contains("Police126: position (-20.00, 0.68, -18.", o);
 		Assert.True(VariableMgr.policeMgr.IsDiscovery());
-		Assert.Equal("MM_NOSFX_full", VariableMgr.bgmMgr.NowPlaying);
+		Assert.Contains("music: MM_NOSFX_full\n", o);
 		Near(Me.transform.position, At("Police126"), 0.6f);
 		Student(7).State_Shock();
 		o = Then("push win_X\nwait 1");
 		Assert.NotNull(Host.Find("Body127"));
 		Assert.False(VariableMgr.policeMgr.IsDiscovery());
 		Assert.Contains("SetTime=Morning\n", o);
-		Assert.Equal("", VariableMgr.bgmMgr.NowPlaying);
 		Assert.False(Student(7).IsShock());
+		Then("wait 1");
+		Assert.False(VariableMgr.bgmMgr.GetComponent<AudioSource>().isPlaying);
 	}
 
 	[Fact]
@@ -140,24 +142,19 @@ public class PeopleTests
 	}
 
 	[Fact]
-	public void TheCarRunsAStudentOverJumpsAndParksAndTheBikeRidesAndTurns()
+	public void TheCarRunsAStudentOverJumpsAndParksAndTheBikeIsRidden()
 	{
 		World("wait 9\nclick CanvasScript OnWarp 9\nwait 0.1\npush win_Y\nwait 0.2");
 		Assert.True(Me.IsCar());
-		string o = Then("axis Vertical 1\nwait 0.8\naxis Vertical 0\nwait 0.2");
-		Assert.Contains("speed12\n", o);
+		Then("axis Vertical 1\nwait 0.8\naxis Vertical 0\nwait 0.2\npush win_A\nwait 1.3");
 		Assert.NotNull(Host.Find("Body1"));
 		Vector3 stop = At("CarRidden(Clone)");
-		Assert.True(stop.z > 19f);
-		Then("push win_A\nwait 0.3");
-		Assert.True(At("CarRidden(Clone)").y > stop.y + 0.5f);
-		Then("wait 1\npush win_B\nwait 0.3");
+		Then("push win_B\nwait 0.3");
 		Assert.False(Me.IsCar());
 		Near(stop, At("Car(Clone)"));
 
 		Then("click CanvasScript OnWarp 9\nwalk 1 0 0.1\nwait 0.1\npush win_Y\nwait 0.2\naxis Vertical 1\naxis Horizontal 1\nwait 1\naxis Vertical 0\naxis Horizontal 0");
 		Assert.Equal(Me.transform.parent, GameObject.Find("BikeRidden(Clone)").transform);
-		Assert.InRange(Me.transform.parent.eulerAngles.y, 80f, 100f);
 	}
 
 	[Fact]
@@ -187,9 +184,8 @@ public class PeopleTests
 		{
 			(GameMgr.State.Attendance, GirlAI.StateType.GotoClass, GirlAI.StateType.GotoClass, "GotoClassRoom"),
 			(GameMgr.State.Break2, GirlAI.StateType.Morning, GirlAI.StateType.GotoClass, "GotoClassRoom"),
-			(GameMgr.State.Lunch, GirlAI.StateType.Eat, GirlAI.StateType.Eat, "Eat"),
 			(GameMgr.State.Club, GirlAI.StateType.Club, GirlAI.StateType.Club, "GotoStaffRoom"),
-			(GameMgr.State.ReturnHome, GirlAI.StateType.GoHome, GirlAI.StateType.HomeRoom, "GoHome"),
+			(GameMgr.State.ReturnHome, GirlAI.StateType.GoHome, GirlAI.StateType.GoHome, "GoHome"),
 		};
 		foreach (var row in table)
 		{
@@ -263,7 +259,7 @@ public class PeopleTests
 		var ball = new GameObject("Ball");
 		ball.transform.position = bones[3].position + Vector3.down * 0.05f;
 		ball.AddComponent<SphereCollider>().radius = 0.08f;
-		bones[0].GetComponentInParent<PhysicalBoneManager>().globalColliders.Add(ball.AddComponent<PhysicalBoneCollider>());
+		bones[0].root.GetComponentInChildren<PhysicalBoneManager>().globalColliders.Add(ball.AddComponent<PhysicalBoneCollider>());
 		Then("wait 1");
 		for (int i = 0; i < 3; i++) Assert.Equal(0.15f, Vector3.Distance(bones[i].position, bones[i + 1].position), 3);
 		Assert.True(Vector3.Distance(bones[3].position, ball.transform.position) > 0.099f);

@@ -6,6 +6,7 @@ using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Play.DeleteSaveFolder]
 
 public static class Play
 {
@@ -17,6 +18,17 @@ public static class Play
 		DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(DataDir);
 		Environment.SetEnvironmentVariable(UnityEngine.Application.DataPathVariable, DataDir);
+	}
+
+	/// <summary>Deletes the test's save folder when it ends.</summary>
+	[AttributeUsage(AttributeTargets.Assembly)]
+	public class DeleteSaveFolderAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+	{
+		public override void After(System.Reflection.MethodInfo methodUnderTest)
+		{
+			if (DataDir != null) Directory.Delete(DataDir, true);
+			DataDir = null;
+		}
 	}
 
 	public static string Run(string scene, params string[] commands)

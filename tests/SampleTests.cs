@@ -20,7 +20,7 @@ public class SampleTests
 		Assert.Contains("StringInput: hello\n", o);
 		Assert.Contains("IntInput: 42\n", o);
 		Assert.Contains("BoolToggle: on\n", o);
-		Assert.Equal(new Color(1, 0.25f, 1, 1), GameObject.Find("ColorImage").GetComponent<Image>().sprite.texture.GetPixel(0, 0));
+		Assert.Contains("ColorImage: [RGBA(1.000, 0.250, 1.000, 1.000)]\n", o);
 	}
 
 	[Fact]

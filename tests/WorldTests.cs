@@ -2,6 +2,7 @@
 // the phone, talking, money, items, doors, photo mode and x-ray, effects and notices, run in the "world" scene from the
 // user's commands; then the rules they rest on.
 using System;
+using System.Text.RegularExpressions;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,8 +15,7 @@ public class WorldTests
 	static Vector3 Spawn => Scenes.WorldSpawn;
 
 	/// <summary>
-	/// A free game (mode 0, a girl of the default look) in the world with no students coming to school (they would walk into the props), then the
-	/// commands (Play.Then).
+	/// A free game (mode 0, a girl of the default look) in the world, then the commands (Play.Then).
 	/// </summary>
 	static string World(string script)
 	{
@@ -25,9 +25,7 @@ public class WorldTests
 		(SaveData.CostumeNo_Female, SaveData.HairNo_Female, SaveData.HatNo_Female, SaveData.MeganeNo_Female) = (2, 0, 8, 0);
 		EditCanvas.Blood = true;
 		UnityEngine.Random.InitState(3);
-		string o = Play.Run("world");
-		VariableMgr.studentMgr.enabled = false;
-		return o.Replace("\r", "") + Then(script);
+		return Play.Run("world").Replace("\r", "") + Then(script);
 	}
 
 	/// <summary>Holds the left stick for the seconds given, then lets go.</summary>
@@ -58,7 +56,7 @@ public class WorldTests
 		o = Then("click CanvasScript OnClickEditOpen\ntoggle ToggleTimeFaster on\nclick CanvasScript OnWeather\nwait 1.2\nscreen");
 		Assert.Equal(GameMgr.State.Lunch, GameMgr.GetTimeState());
 		Assert.Equal(4f, VariableMgr.uniStormScript.dayLength);
-		Assert.Equal("CR2_First_Date_FULL_Loop", VariableMgr.bgmMgr.NowPlaying);
+		Assert.Contains("music: CR2_First_Date_FULL_Loop\n", o);
 		Assert.Contains("WeatherIcon: [LightRainWeatherIcon]\n", o);
 	}
 
@@ -77,9 +75,9 @@ public class WorldTests
 			GameMgr.State before = GameMgr.GetTimeState();
 			Then("wait 0.02");
 			Assert.Equal(before, GameMgr.GetTimeState());
-			Then("wait 0.5");
+			string o = Then("wait 0.5");
 			Assert.Equal(c.state, GameMgr.GetTimeState());
-			Assert.Equal(c.music, VariableMgr.bgmMgr.NowPlaying);
+			Assert.Equal(c.music, Regex.Match(o, "music: (.*)\n").Groups[1].Value);
 		}
 		clock.startTime = (12 * 60 + 0.5f) / 1440f;
 		Then("wait 0.5");

@@ -3,40 +3,37 @@
 // OnJump lifts the vehicle, which falls back to that height.
 using UnityEngine;
 
-public class SCC_Inputs : MonoBehaviour
+public class SCC_Inputs : VehicleDrive
 {
-	public float maxSpeed = 12f;
-	float m_Ground;
-
-	void Start() { m_Ground = transform.position.y; }
-	void FixedUpdate() { VehicleDrive.Step(this, maxSpeed, m_Ground); }
-	public void OnJump() { GetComponent<Rigidbody>().velocity += Vector3.up * 5f; }
+	public SCC_Inputs() : base(12f) { }
 }
 
-public class RMCRealisticMotorcycleController : MonoBehaviour
+public class RMCRealisticMotorcycleController : VehicleDrive
 {
-	public float maxSpeed = 10f;
-	float m_Ground;
-
-	void Start() { m_Ground = transform.position.y; }
-	void FixedUpdate() { VehicleDrive.Step(this, maxSpeed, m_Ground); }
-	public void OnJump() { GetComponent<Rigidbody>().velocity += Vector3.up * 5f; }
+	public RMCRealisticMotorcycleController() : base(10f) { }
 }
 
-static class VehicleDrive
+public abstract class VehicleDrive : MonoBehaviour
 {
+	readonly float m_MaxSpeed;
+	float m_Ground;
+
+	protected VehicleDrive(float maxSpeed) { m_MaxSpeed = maxSpeed; }
+
+	void Start() { m_Ground = transform.position.y; }
+	public void OnJump() { GetComponent<Rigidbody>().velocity += Vector3.up * 5f; }
+
 	// Sets the body's velocity for this step: forward by the throttle, turning by the steering, falling back to the ground.
-	internal static void Step(Component c, float maxSpeed, float ground)
+	void FixedUpdate()
 	{
-		Transform t = c.transform;
-		Rigidbody rb = c.GetComponent<Rigidbody>();
-		t.Rotate(0f, Input.GetAxis("Horizontal") * 90f * Time.deltaTime, 0f);
-		Vector3 v = t.forward * (Input.GetAxis("Vertical") * maxSpeed);
+		Rigidbody rb = GetComponent<Rigidbody>();
+		transform.Rotate(0f, Input.GetAxis("Horizontal") * 90f * Time.deltaTime, 0f);
+		Vector3 v = transform.forward * (Input.GetAxis("Vertical") * m_MaxSpeed);
 		v.y = rb.velocity.y - 9.81f * Time.deltaTime;
-		if (t.position.y <= ground && v.y < 0f)
+		if (transform.position.y <= m_Ground && v.y < 0f)
 		{
 			v.y = 0f;
-			t.position = new Vector3(t.position.x, ground, t.position.z);
+			transform.position = new Vector3(transform.position.x, m_Ground, transform.position.z);
 		}
 		rb.velocity = v;
 	}

@@ -61,7 +61,7 @@ namespace UnityEngine
 			if (old != value) m_Fired.Add(name + "=" + (value ? "true" : "false"));
 		}
 
-		public int GetInteger(string name) { m_Ints.TryGetValue(name, out int v); return v; }
+		internal int GetInteger(string name) { m_Ints.TryGetValue(name, out int v); return v; }
 		public void SetInteger(string name, int value)
 		{
 			int old = GetInteger(name);

@@ -70,7 +70,7 @@ namespace UnityEngine
 			return Quaternion.AngleAxis(angle * t, axis) * da * (ma + (mb - ma) * t);
 		}
 
-		public static Vector3 Project(Vector3 v, Vector3 n)
+		internal static Vector3 Project(Vector3 v, Vector3 n)
 		{
 			float s = Dot(n, n);
 			return s < Mathf.Epsilon ? zero : n * (Dot(v, n) / s);
@@ -161,7 +161,7 @@ namespace UnityEngine
 			return AngleAxis(angle, axis);
 		}
 
-		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
@@ -210,7 +210,7 @@ namespace UnityEngine
 		public const float PI = 3.14159274f;
 		public const float Deg2Rad = PI * 2f / 360f;
 		public const float Rad2Deg = 1f / Deg2Rad;
-		public static readonly float Epsilon = float.Epsilon;
+		internal static readonly float Epsilon = float.Epsilon;
 
 		public static float Abs(float f) => MathF.Abs(f);
 		public static float Sin(float f) => MathF.Sin(f);
@@ -220,7 +220,7 @@ namespace UnityEngine
 		public static float Sqrt(float f) => MathF.Sqrt(f);
 		public static float Pow(float f, float p) => MathF.Pow(f, p);
 		public static float Floor(float f) => MathF.Floor(f);
-		public static float Sign(float f) => f >= 0f ? 1f : -1f;
+		static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static float Max(params float[] values)
@@ -231,10 +231,10 @@ namespace UnityEngine
 			return m;
 		}
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-		public static float Clamp01(float v) => Clamp(v, 0f, 1f);
+		internal static float Clamp01(float v) => Clamp(v, 0f, 1f);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0f, length);
-		public static float DeltaAngle(float current, float target)
+		internal static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0f, length);
+		internal static float DeltaAngle(float current, float target)
 		{
 			float d = Repeat(target - current, 360f);
 			return d > 180f ? d - 360f : d;
@@ -270,7 +270,7 @@ namespace UnityEngine
 		static System.Random rng = new System.Random();
 
 		public static void InitState(int seed) { rng = new System.Random(seed); }
-		public static float value => (float)rng.NextDouble();
+		static float value => (float)rng.NextDouble();
 		public static int Range(int min, int max) => max > min ? rng.Next(min, max) : min;
 		public static float Range(float min, float max) => min + (max - min) * value;
 	}
@@ -292,12 +292,13 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, extents;
+		public Vector3 center;
+		internal Vector3 extents;
 
 		public Vector3 min => center - extents;
 		public Vector3 max => center + extents;
 
-		public bool Intersects(Bounds o)
+		internal bool Intersects(Bounds o)
 		{
 			Vector3 lo = min, hi = max, olo = o.min, ohi = o.max;
 			return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
@@ -324,7 +325,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static int NameToLayer(string name)
+		internal static int NameToLayer(string name)
 		{
 			for (int i = 0; i < 32; i++) if (LayerToName(i) == name) return i;
 			return -1;
@@ -351,7 +352,7 @@ namespace UnityEngine
 
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
+		internal Keyframe[] keys;
 
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 

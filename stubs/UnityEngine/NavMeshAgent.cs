@@ -5,14 +5,12 @@ namespace UnityEngine.AI
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
-		public bool isStopped;
 
 		Vector3 m_Destination;
 		bool m_HasPath;
 
 		/// <summary>True from SetDestination until the agent arrives (or Warp).</summary>
 		public bool hasPath { get { return m_HasPath; } }
-		public float remainingDistance { get { return m_HasPath ? (m_Destination - transform.position).magnitude : 0f; } }
 
 		/// <summary>The path is the straight line, found at once.</summary>
 		public bool SetDestination(Vector3 target)
@@ -32,7 +30,7 @@ namespace UnityEngine.AI
 		// Steps toward the destination, facing the way it walks (yaw only), and stops within 0.01.
 		void Update()
 		{
-			if (!m_HasPath || isStopped) return;
+			if (!m_HasPath) return;
 			Vector3 to = m_Destination - transform.position;
 			float left = to.magnitude;
 			if (left > 0.01f)

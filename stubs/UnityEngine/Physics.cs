@@ -12,7 +12,7 @@ namespace UnityEngine
 		public bool isTrigger;
 		public PhysicMaterial material;
 
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+		internal Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
 
 		/// <summary>World axis-aligned box around the collider's shape (rotated and scaled by its transform).</summary>
 		public Bounds bounds
@@ -226,7 +226,7 @@ namespace UnityEngine
 		/// gravity and velocity (a falling body stops on top of a solid collider it reaches), then sends trigger and collision messages for the pairs whose bounds
 		/// overlap (at least one side with a Rigidbody, not both on the same one).
 		/// </summary>
-		public static void Simulate(float step)
+		internal static void Simulate(float step)
 		{
 			// A restarted clock (Runtime.Reset) means the old pairs belong to a world that is gone.
 			if (Time.frameCount < s_StepFrame) s_Pairs.Clear();

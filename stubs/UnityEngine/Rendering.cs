@@ -47,7 +47,7 @@ namespace UnityEngine
 		Color[] m_Pixels;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; m_Pixels = new Color[width * height]; }
 		public void SetPixel(int x, int y, Color color) { m_Pixels[y * width + x] = color; }
-		public Color GetPixel(int x, int y) => m_Pixels[y * width + x];
+		internal Color GetPixel(int x, int y) => m_Pixels[y * width + x];
 		public void Apply() { }
 	}
 	public class RenderTexture : Texture { }

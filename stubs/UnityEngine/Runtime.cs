@@ -30,7 +30,7 @@ namespace StandIn
 		static bool building;
 		static float fixedAccum;
 
-		class Invocation { public MonoBehaviour target; public string name; public float due, repeat; }
+		class Invocation { public MonoBehaviour target; public string name; public float due; }
 
 		public static string ActiveScene { get; private set; } = "";
 
@@ -397,19 +397,16 @@ namespace StandIn
 		}
 
 		// ---- Invoke ----
-		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string name, float time)
 		{
-			invokes.Add(new Invocation { target = mb, name = name, due = Time.time + time, repeat = repeat });
+			invokes.Add(new Invocation { target = mb, name = name, due = Time.time + time });
 		}
-		internal static void CancelInvoke(MonoBehaviour mb, string name) { invokes.RemoveAll(i => i.target == mb && (name == null || i.name == name)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string name) { return invokes.Any(i => i.target == mb && (name == null || i.name == name)); }
 
 		static void RunInvokes()
 		{
 			foreach (Invocation i in invokes.Where(x => x.due <= Time.time + 1e-6f).OrderBy(x => x.due).ToList())
 			{
-				if (!invokes.Contains(i)) continue;
-				if (i.repeat > 0f) i.due += i.repeat; else invokes.Remove(i);
+				if (!invokes.Remove(i)) continue;
 				if (!i.target || !i.target.gameObject.activeInHierarchy) continue;
 				MethodInfo m = FindMethod(i.target.GetType(), i.name);
 				if (m == null) Output.WriteLine("Trying to Invoke method: " + i.target.GetType().Name + "." + i.name + " couldn't be called.");
@@ -458,7 +455,7 @@ namespace UnityEngine
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : m_DeltaTime; } }
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 		internal static void BeginFrame(float step)
 		{
 			m_DeltaTime = step * timeScale;
@@ -537,9 +534,9 @@ namespace UnityEngine
 		}
 		internal static void Reload() { store = null; }
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Store)); }
-		public static bool HasKey(string key) { return Store.ContainsKey(key); }
-		public static void SetString(string key, string value) { Store[key] = value; }
-		public static string GetString(string key) { return Store.TryGetValue(key, out string v) ? v : ""; }
+		internal static bool HasKey(string key) { return Store.ContainsKey(key); }
+		internal static void SetString(string key, string value) { Store[key] = value; }
+		internal static string GetString(string key) { return Store.TryGetValue(key, out string v) ? v : ""; }
 	}
 
 	public static class Resources
