@@ -223,8 +223,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// One fixed step, called by the runtime after FixedUpdate: moves the non-kinematic bodies by
-		/// gravity and velocity (a falling body stops on top of a solid collider it reaches), then sends trigger and collision messages for the pairs whose bounds
-		/// overlap (at least one side with a Rigidbody, not both on the same one).
+		/// gravity and velocity (a falling body stops on top of a solid collider it reaches), then sends trigger and
+		/// collision messages for the pairs whose bounds overlap (at least one side with a Rigidbody, not both on the same one).
 		/// </summary>
 		internal static void Simulate(float step)
 		{
@@ -237,9 +237,10 @@ namespace UnityEngine
 				if (rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * step;
 				rb.velocity *= Mathf.Clamp01(1f - rb.drag * step);
-				float bottom = Bottom(rb);
+				Collider[] own = System.Array.FindAll(rb.GetComponentsInChildren<Collider>(), c => Usable(c) && !c.isTrigger && c.attachedRigidbody == rb);
+				float bottom = Bottom(own);
 				rb.transform.position += rb.velocity * step;
-				if (rb.velocity.y < 0f) Land(rb, bottom);
+				if (rb.velocity.y < 0f) Land(rb, own, bottom);
 			}
 			foreach (FixedJoint j in Object.FindObjectsOfType<FixedJoint>()) j.Hold();
 
@@ -271,23 +272,17 @@ namespace UnityEngine
 			s_Pairs = now;
 		}
 
-		static Collider[] Solids(Rigidbody rb)
-		{
-			return System.Array.FindAll(rb.GetComponentsInChildren<Collider>(), c => Usable(c) && !c.isTrigger && c.attachedRigidbody == rb);
-		}
-
-		static float Bottom(Rigidbody rb)
+		static float Bottom(Collider[] own)
 		{
 			float y = float.PositiveInfinity;
-			foreach (Collider c in Solids(rb)) y = Mathf.Min(y, c.bounds.min.y);
+			foreach (Collider c in own) y = Mathf.Min(y, c.bounds.min.y);
 			return y;
 		}
 
-		// The highest solid top the body's underside passed this step, under it: the body stands on it and stops.
-		static void Land(Rigidbody rb, float oldBottom)
+		// The highest solid top the body's underside (own colliders) passed this step, under it: the body stands on it and stops.
+		static void Land(Rigidbody rb, Collider[] own, float oldBottom)
 		{
-			Collider[] own = Solids(rb);
-			float bottom = Bottom(rb), top = float.NegativeInfinity;
+			float bottom = Bottom(own), top = float.NegativeInfinity;
 			foreach (Collider c in Colliders())
 			{
 				if (!Usable(c) || c.isTrigger || c.attachedRigidbody == rb) continue;
