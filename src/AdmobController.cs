@@ -14,7 +14,7 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class AdmobController : MonoBehaviour {
 	public static bool bRewardEnd;
-	bool bInterstitial, bLoadReward;
+	bool bInterstitial, bInterstitialLoading, bLoadReward;
 	static int ShowCount;
 	BannerView banner;
 	float InterstitialTimer = 4.0f;
@@ -189,7 +189,8 @@ public class AdmobController : MonoBehaviour {
 		return bShow;
 	}
 	public void LoadInterstitial(){
-		if(!IsLoadInterstitial()){
+		if(!IsLoadInterstitial() && !bInterstitialLoading){
+			bInterstitialLoading = true;
 			AdmobManager.Instance.RequestInterstitial ();
 		}
 		// Reset even when nothing is requested, so the check in Update runs at most every 2 s.
@@ -210,10 +211,12 @@ public class AdmobController : MonoBehaviour {
 	public void OnInterstitialLoaded()
 	{
 		bInterstitial = true;
+		bInterstitialLoading = false;
 	}
 	public void OnInterstitialFailedToLoad()
 	{
 		bInterstitial = false;
+		bInterstitialLoading = false;
 	}
 	public void OnInterstitialOpened()
 	{

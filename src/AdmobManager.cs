@@ -178,6 +178,8 @@ public class AdmobManager : MonoBehaviour
 		if (OnInterstitialClosed != null) {
 			OnInterstitialClosed.Invoke ();
 		}
+		_interstitial.Destroy ();
+		_interstitial = null;
 	}
 
 	public void HandleOnAdLeavingApplication(object sender, System.EventArgs args)
@@ -254,13 +256,11 @@ public class AdmobManager : MonoBehaviour
 	/// </summary>
 	public bool ShowInterstitial()
 	{
-		// After Show the interstitial is destroyed and cleared, so each one shows at most once and
-		// RequestInterstitial must run again.
+		// Once the shown interstitial closes it is destroyed and cleared, so each one shows at most
+		// once and RequestInterstitial must run again.
 		if (_interstitial != null) {
 			if (_interstitial.IsLoaded () == true) {
 				_interstitial.Show ();
-				_interstitial.Destroy ();
-				_interstitial = null;
 				return true;
 			}
 		}

@@ -22,8 +22,13 @@ public class CameraShaderTest : MonoBehaviour
 
         if (cameraShaderMaterial.HasProperty("value"))
         {
-            cameraShaderMaterial.SetFloat("value",0.5f);
+            cameraShaderMaterial.SetFloat("value",value);
         }
+    }
+
+    void OnDestroy()
+    {
+        Destroy(cameraShaderMaterial);
     }
 
     /// <summary>

@@ -20,9 +20,7 @@ public class DispMgr : MonoBehaviour
 	/// </summary>
 	void Update() 
 	{
-		// Only the first three entries are checked; ObjectList needs at least three items or this
-		// throws.
-		for(int i=0;i<3;i++)
+		for(int i=0;i<ObjectList.Length;i++)
 		{
 			Vector3 v3 = ObjectList[i].transform.position;
 			// Objects farther than Distance from the player are switched off; at exactly Distance

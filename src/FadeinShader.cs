@@ -22,6 +22,11 @@ public class FadeinShader : MonoBehaviour
         cameraShaderMaterial.SetInt("fadeToBackgroundColour", 0);
     }
 
+    void OnDestroy()
+    {
+        Destroy(cameraShaderMaterial);
+    }
+
     /// <summary>
     /// ReStart only resets the counter. The component disables itself when the fade ends, so the
     /// caller must enable it again.

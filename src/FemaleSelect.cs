@@ -42,7 +42,7 @@ public class FemaleSelect : MonoBehaviour {
 		Common.Ad.ShowBanner();
 	}
 	
-	void OnDestory()
+	void OnDestroy()
 	{
 		Common.Ad.HideBanner();
 	}

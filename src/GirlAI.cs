@@ -589,6 +589,8 @@ public class GirlAI : MonoBehaviour
 		anim.SetBool("bClub",false);
 		ShockFlag      = false;
 		LockPlayerFlag = false;
+		CancelInvoke("SetAINormal");
+		CancelInvoke("ShockRun_Home");
 		aiEngine.SetNode( AIEngine.Node.Follow );
 		anim.SetTrigger("AisatsuTrigger");
 		anim.SetInteger("AisatsuNo",2);
@@ -1015,6 +1017,8 @@ public class GirlAI : MonoBehaviour
 		anim.SetBool("bClub",false);
 		ShockFlag      = false;
 		LockPlayerFlag = false;
+		CancelInvoke("SetAINormal");
+		CancelInvoke("ShockRun_Home");
 		aiEngine.SetNode( AIEngine.Node.Follow );
 		anim.SetTrigger("AisatsuTrigger");
 		anim.SetInteger("AisatsuNo",5);
@@ -1147,6 +1151,7 @@ public class GirlAI : MonoBehaviour
 						ai.PlayerDistance > 24f )
 					{
 						InitFlag();
+						anim.SetBool("bFight",false);
 					}
 				}
 			}

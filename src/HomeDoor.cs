@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the child Animation's open clip when a player, girl, enemy or cat enters the trigger, and
-/// the close clip when one leaves.
+/// the close clip when the last one leaves.
 /// </summary>
 public class HomeDoor : MonoBehaviour
 {
@@ -14,6 +14,8 @@ public class HomeDoor : MonoBehaviour
     private Animation anim;
     // 開いているか
     bool opened;
+    // 中にいる数
+    int inside;
 
     /// <summary>
     /// Start this instance.
@@ -37,6 +39,7 @@ public class HomeDoor : MonoBehaviour
             other.gameObject.CompareTag("Enemy") ||
             other.gameObject.CompareTag("Neko"))
         {
+            inside++;
             // The flag stops later entries from replaying the open clip. Only the first tagged
             // entry after a close opens the door.
             if (!opened)
@@ -71,7 +74,8 @@ public class HomeDoor : MonoBehaviour
             other.gameObject.CompareTag("Enemy") ||
             other.gameObject.CompareTag("Neko"))
         {
-            if (opened)
+            inside--;
+            if (opened && inside == 0)
             {
                 if (other.gameObject.CompareTag("Player"))
                 {

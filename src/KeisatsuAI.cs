@@ -268,6 +268,7 @@ public class KeisatsuAI : MonoBehaviour
 
     private void OnDestroy()
     {
+		Destroy(ShitaiPosObj);
 		PoliceMgr.PoliceCount--;
 		if (PoliceMgr.PoliceCount < 0)
 		{

@@ -27,7 +27,7 @@ public class MaleSelect : MonoBehaviour
 		Common.Ad.ShowBanner();
 	}
 
-	void OnDestory()
+	void OnDestroy()
 	{
 		Common.Ad.HideBanner();
 	}

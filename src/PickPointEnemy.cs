@@ -71,7 +71,7 @@ public class PickPointEnemy : MonoBehaviour {
 
 			GrabPushable (other);
 		}
-		if (other.tag == "Pushable") {
+		if (!PushFlag && other.tag == "Pushable") {
 			HitFlag = true;
 		}
 	}

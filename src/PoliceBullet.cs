@@ -28,6 +28,7 @@ public class PoliceBullet : MonoBehaviour {
         // attack.
         if (collision.gameObject.CompareTag("Player")) {
             VariableMgr.PlayerScript.OnDead();
+            PoolManager.Despawn(this.gameObject);
         } else if (collision.gameObject.CompareTag("Enemy")|| collision.gameObject.CompareTag("Sensei")) {
             VariableMgr.PlayerScript.AttackHit(collision.gameObject,transform.position,true);
             PoolManager.Despawn(this.gameObject);

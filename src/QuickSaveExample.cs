@@ -11,6 +11,7 @@ public class QuickSaveExample : MonoBehaviour
     /// Starts opaque white; sliders change only r, g and b, so alpha stays 1.
     /// </summary>
     private Color color = new Color(1, 1, 1, 1);
+    private Sprite sprite;
 
     /*
      * QuickSave Examples
@@ -53,11 +54,16 @@ public class QuickSaveExample : MonoBehaviour
     }
 
     public void UpdateColor() {
-        // A new 1x1 texture and sprite are made on every call.
+        // A new 1x1 texture and sprite are made on every call; the previous ones are destroyed.
+        if (sprite) {
+            Destroy(sprite.texture);
+            Destroy(sprite);
+        }
         Texture2D texture = new Texture2D(1, 1);
         texture.SetPixel(0, 0, color);
         texture.Apply();
-        image.GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create(texture, new Rect(0, 0, 1, 1), new Vector2(0, 0));
+        sprite = Sprite.Create(texture, new Rect(0, 0, 1, 1), new Vector2(0, 0));
+        image.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
     }
 
     public void SaveColor() {

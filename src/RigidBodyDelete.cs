@@ -21,8 +21,7 @@ public class RigidBodyDelete : MonoBehaviour
 		if (!Flag && rid)
 		{
 			float speed = rid.velocity.magnitude;
-			// Slow time accumulates and is never reset when speed rises again, so brief pauses add
-			// up.
+			// Slow time restarts from zero whenever the speed rises again.
 			if (0.5f > speed)
 			{
 				Count += Time.deltaTime;
@@ -49,6 +48,10 @@ public class RigidBodyDelete : MonoBehaviour
 					Destroy(this);
 					Flag = true;
 				}
+			}
+			else
+			{
+				Count = 0f;
 			}
 		}
 		if(transform.position.y < -10)

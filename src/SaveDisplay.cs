@@ -177,6 +177,7 @@ public class SaveDisplay : MonoBehaviour {
 		if( SaveManager.IsGameFile( m_Index ) == false )
 		{
 			SaveTimeText.text = "NO DATA";
+			CancelInvoke("SetDataFromSaveData");
 
 			CreateButton.SetActive( true );
 			StartButton.SetActive( false );

@@ -398,6 +398,8 @@ public class ScrollButton : MonoBehaviour
 
             CameraButton.SetActive(false);
 
+            PoliceButton.SetActive(false);
+
             SaveButton.SetActive(false);
 
             MoneyText.enabled = false;

@@ -106,15 +106,15 @@ public class UniStorm_Clock_Disp : MonoBehaviour
         }
         if (use12hourclock)
         {
-            // Hours 0 to 12 all show AM, so 12:05 shows "AM 12:05" and 00:05 shows "AM 00:05".
-            // From 13 on, 12 is subtracted, so 13 becomes "PM 01".
-            if (Hour <= 12)
+            // Hours 0 to 11 show AM and 12 to 23 PM, with 0 and 12 shown as 12: 00:05 shows
+            // "AM 12:05", 12:05 "PM 12:05" and 13:00 "PM 01:00".
+            if (Hour <= 11)
             {
-                ClockText.text = text + "AM " + Hour.ToString("00") + ":" + Minute.ToString("00");
+                ClockText.text = text + "AM " + (Hour == 0 ? 12 : Hour).ToString("00") + ":" + Minute.ToString("00");
             }
-            if (Hour >= 13)
+            if (Hour >= 12)
             {
-                int num = Hour - 12;
+                int num = Hour == 12 ? 12 : Hour - 12;
                 ClockText.text = text + "PM " + num.ToString("00") + ":" + Minute.ToString("00");
             }
         }

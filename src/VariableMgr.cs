@@ -199,6 +199,7 @@ public class VariableMgr : MonoBehaviour
 		PlayTime = SaveManager.m_data.PlayTime;
 		if (timecount > 60f)
 			PlayTime += (int)timecount / 60;
+		timecount %= 60f;
 
 		GameObject[] obj;
 

@@ -13,9 +13,8 @@ public class ragdoll : MonoBehaviour
     /// </summary>
     public GameObject GenerateRemake(Transform originalRoot, Vector3 velocity, Vector3 scale)
     {
-        // Scale is written on the prefab asset itself, so later instances inherit it as well.
-        ragdollPrefab.transform.localScale = scale;
         GameObject ragdoll = (GameObject)Instantiate(ragdollPrefab, originalRoot.transform.position, originalRoot.transform.rotation);
+        ragdoll.transform.localScale = scale;
         return ragdoll;
     }
 }

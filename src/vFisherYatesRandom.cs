@@ -13,9 +13,11 @@ public class vFisherYatesRandom {
 		if (len <= 1)
 			return 0;
 		
-		// The identity order 0..len-1 is rebuilt only when the requested length changes.
+		// The identity order 0..len-1 is rebuilt, and a new cycle started, only when the requested
+		// length changes.
 		if (randomIndices == null || randomIndices.Length != len) {
 			randomIndices = new int[len];
+			randomIndex = 0;
 			for (int i = 0; i < randomIndices.Length; i++)
 				randomIndices [i] = i;
 		}

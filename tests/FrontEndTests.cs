@@ -117,7 +117,7 @@ public class FrontEndTests
 		Assert.Equal(head.HairColor[1].color, head.HairObj.GetComponent<Renderer>().materials[0].color);
 		Assert.Equal("Face 4", girl.GetComponentInChildren<FaceTextureChange>().GetComponent<Renderer>().materials[0].mainTexture.name);
 		o = Play.Run(Scenes.Boot, "wait 1", "tap GirlEdit", "wait 0.1", "click FemaleSelect GotoHome", "wait 0.1");
-		Assert.EndsWith("scene: creategirl\nad: AdMob banner at Top\nsound: decide\nad: AdMob banner hidden\nscene: title\n", o.Replace("\r", ""));
+		Assert.EndsWith("scene: creategirl\nad: AdMob banner at Top\nsound: decide\nad: AdMob banner hidden\nad: AdMob banner hidden\nscene: title\n", o.Replace("\r", ""));
 		Assert.False(SaveManager.IsGameFile(0));
 	}
 

@@ -167,6 +167,21 @@ public class PeopleTests
 	}
 
 	[Fact]
+	public void AStudentAskedToFollowKeepsFollowingPastHerGreetingOrShockAndAFightEndsWithItsAnimation()
+	{
+		World("wait 9\nclick CanvasScript OnWarp 7\nclick Student4 State_ToOhayou\nclick Student3 State_Shock\nwait 1\n" +
+			"click Student4 State_FollowMe\nclick Student3 State_GotGift\nwait 4");
+		Assert.Equal(GirlAI.StateType.FollowMe, Student(4).GetState());
+		Assert.Equal(GirlAI.StateType.GotGift, Student(3).GetState());
+
+		// Council student 7 fights an unarmed player only until the next frame.
+		Assert.True(Student(7).State_Fight());
+		Then("wait 0.1");
+		Assert.False(Student(7).IsShock());
+		Assert.False(Student(7).GetComponentInChildren<NpcModel>().GetAnimator().GetBool("bFight"));
+	}
+
+	[Fact]
 	public void HairPhysicsSwingsThePonytailUnderGravityAndWind()
 	{
 		World("wait 0.1\nclick CanvasScript OnClickEditOpen\ntoggle ToggleHair on\nclick CanvasScript OnEditClose\nwait 1");
@@ -263,6 +278,20 @@ public class PeopleTests
 		Then("wait 1");
 		for (int i = 0; i < 3; i++) Assert.Equal(0.15f, Vector3.Distance(bones[i].position, bones[i + 1].position), 3);
 		Assert.True(Vector3.Distance(bones[3].position, ball.transform.position) > 0.099f);
+
+		// A collider on an object without a Collider is passed over; with fewer steps than frames, turning the
+		// high-stiffness fix on does not throw the tip off between steps.
+		PhysicalBoneManager manager = bones[0].root.GetComponentInChildren<PhysicalBoneManager>();
+		manager.globalColliders.Add(new GameObject("NoShape").AddComponent<PhysicalBoneCollider>());
+		manager.solveRate = 30;
+		Assert.DoesNotContain("Exception", Then("wait 0.5"));
+		foreach (PhysicalBone bone in bones[0].root.GetComponentsInChildren<PhysicalBone>()) bone.highStiffnessTweenFix = true;
+		for (int i = 0; i < 4; i++)
+		{
+			Vector3 last = bones[3].position;
+			Then("wait 0.02");
+			Near(last, bones[3].position, 0.05f);
+		}
 	}
 
 	[Fact]

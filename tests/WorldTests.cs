@@ -155,6 +155,10 @@ public class WorldTests
 		Assert.Equal(1, Me.WeponNo);
 		Assert.Contains("ClockText: Time:11:4", o);
 		Assert.Contains("XText: (X) Attack\n", o);
+		// A minute of play counts once, however often the game is saved.
+		Then("wait 61\nclick CanvasScript OnClickSaveButton\nwait 0.2\nclick CanvasScript OnClickSaveButton\nwait 0.2");
+		SaveManager.Load(2);
+		Assert.Equal(1, SaveManager.m_data.PlayTime);
 		SaveData.GameMode = 0;
 	}
 
@@ -254,6 +258,15 @@ public class WorldTests
 		Me.transform.position = GameObject.Find("HomeDoor").transform.position;
 		Then("wait 0.1");
 		Assert.True(GameObject.Find("HomeDoorLeaf").GetComponent<Animation>().IsPlaying("DoorOpen"));
+		// It stays open while a cat is still inside.
+		var cat = new GameObject("Cat") { tag = "Neko" };
+		cat.AddComponent<BoxCollider>();
+		cat.AddComponent<Rigidbody>().isKinematic = true;
+		cat.transform.position = Me.transform.position;
+		Then("wait 0.1");
+		Me.transform.position = Spawn;
+		Then("wait 0.1");
+		Assert.False(GameObject.Find("HomeDoorLeaf").GetComponent<Animation>().IsPlaying("DoorClose"));
 	}
 
 	[Fact]

@@ -139,6 +139,7 @@ namespace MelroNex
             centerPos /= cldr_cnt;
             deep++;
             boneTransform[boneCount] = tf;
+            prevBonePos[boneCount] = tf.position;
             // An existing serialized attribute is reused, not overwritten.
             if (boneAttribute[boneCount] == null)
             {
@@ -185,7 +186,7 @@ namespace MelroNex
                 if (!boneAttribute[i].freezed)
                 {
                     // Measured once from the first unfrozen bone and shared by all bones.
-                    // prevBonePos is written only by DoUpdate.
+                    // prevBonePos is set with the bones and then written only by DoUpdate.
                     if (highStiffnessTweenFix && prevPosCached == 0)
                     {
                         trsPrevPos = boneTransform[i].position - prevBonePos[i];
@@ -351,14 +352,11 @@ namespace MelroNex
                             trsPrevPos);
                     }
                 }
-                // Stored for every bone, frozen ones included, so next frame's offset covers one
-                // frame of movement.
-                if (highStiffnessTweenFix)
+                // Stored for every bone, frozen ones included, and also while the fix is off, so next
+                // frame's offset covers one frame of movement.
+                for (int ii = 0; ii < boneCount; ++ii)
                 {
-                    for (int ii = 0; ii < boneCount; ++ii)
-                    {
-                        prevBonePos[ii] = boneTransform[ii].position;
-                    }
+                    prevBonePos[ii] = boneTransform[ii].position;
                 }
             }
         }

@@ -47,7 +47,7 @@ namespace MelroNex
 			if (collider == null) {
 				return;
 			}
-			material = collider.material;
+			material = collider.sharedMaterial;
 			
 			// Exact type match: a subclass of these colliders does not match and ends in the
 			// exception below.
@@ -78,7 +78,7 @@ namespace MelroNex
 		public void DoUpdate()
 		{
 			// Absolute scale keeps radius and length non-negative on mirrored objects.
-			scale = collider.transform.lossyScale;
+			scale = base.transform.lossyScale;
 			scale.x = Mathf.Abs(scale.x);
 			scale.y = Mathf.Abs(scale.y);
 			scale.z = Mathf.Abs(scale.z);

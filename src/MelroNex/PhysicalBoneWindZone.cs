@@ -74,7 +74,7 @@ namespace MelroNex
 			// A new pulse target is picked every forceTime2 / windPulseFrequency seconds: 0.1 /
 			// 0.5 = 0.2 s.
 			if (forceTimer2 < forceTime2 / windPulseFrequency) {
-				force2 = Mathf.Lerp (prevRand2, rand2, forceTimer2 / forceTime2);
+				force2 = Mathf.Lerp (prevRand2, rand2, forceTimer2 * windPulseFrequency / forceTime2);
 			} else {
 				force2 = rand2;
 				prevRand2 = rand2;

@@ -233,6 +233,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Runtime.CancelInvoke(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName)
 		{

@@ -11,6 +11,7 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public bool isTrigger;
 		public PhysicMaterial material;
+		public PhysicMaterial sharedMaterial => material;
 
 		internal Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
 

@@ -402,6 +402,11 @@ namespace StandIn
 			invokes.Add(new Invocation { target = mb, name = name, due = Time.time + time });
 		}
 
+		internal static void CancelInvoke(MonoBehaviour mb, string name)
+		{
+			invokes.RemoveAll(i => i.target == mb && i.name == name);
+		}
+
 		static void RunInvokes()
 		{
 			foreach (Invocation i in invokes.Where(x => x.due <= Time.time + 1e-6f).OrderBy(x => x.due).ToList())
