@@ -682,8 +682,9 @@ public class GirlAI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ShockRun_Home runs 4 s later. Several code paths can call State_Shock again and queue more
-	/// Invokes, and ShockRun_Home's GoHome guard turns the extra calls into no-ops.
+	/// ShockRun_Home runs 4 s later, unless State_FollowMe or State_GotGift calms the student
+	/// first. Several code paths can call State_Shock again and queue more Invokes, and
+	/// ShockRun_Home's GoHome guard turns the extra calls into no-ops.
 	/// </summary>
 	public bool State_Shock()
 	{
