@@ -292,6 +292,11 @@ public class AIEngine : MonoBehaviour
 					anim.SetFloat( "speed", 0.0f );
 				}
 			}
+			else
+			{
+				nav.speed = 0.0f;
+				anim.SetFloat( "speed", 0.0f );
+			}
 			break;
 		}
 	}
