@@ -205,7 +205,7 @@ public class AdmobController : MonoBehaviour {
 		return bInterstitial;
 	}
 	/// <summary>
-	/// bInterstitial is true only between the loaded callback and melronex open, close, fail or
+	/// bInterstitial is true only between the loaded callback and the next open, close, fail or
 	/// leave callback.
 	/// </summary>
 	public void OnInterstitialLoaded()

@@ -272,7 +272,7 @@ public class AdmobManager : MonoBehaviour
 	/// </summary>
 	public bool ShowRewardedVideo()
 	{
-		// Not cleared after showing; IsLoaded alone gates melronex show.
+		// Not cleared after showing; IsLoaded alone gates the next show.
 		if (_rewardBasedVideo!=null) {
 			if (_rewardBasedVideo.IsLoaded () == true) {
 				_rewardBasedVideo.Show ();

@@ -108,7 +108,7 @@ public class DoorScriptRotation : MonoBehaviour
 				VariableMgr.soundMgr.doorclose(transform.position);
 			}
 
-			// Closes along the same arc chosen on entry, as breverse is kept until melronex entry.
+			// Closes along the same arc chosen on entry, as breverse is kept until the next entry.
 			if(breverse)
 			{
 				doorrot.CloseDoor();

@@ -359,7 +359,7 @@ public class EditCanvas : MonoBehaviour
     }
 
     /// <summary>
-    /// Steps to melronex object index, wrapping by the count from objectMgr. With 5 objects, index
+    /// Steps to the next object index, wrapping by the count from objectMgr. With 5 objects, index
     /// 4 becomes 0. Index 0 is reached only after a wrap, because ObjectNo starts at 0 and is
     /// incremented before use.
     /// </summary>

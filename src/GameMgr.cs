@@ -71,7 +71,7 @@ public class GameMgr : MonoBehaviour {
 	#region //メソッド.
 	// ゲームのタスクは、これで管理.
 	public static void SetGameTask(int no) {	
-		// Clearing the flag and the counter makes melronex task start fresh, with its setup and
+		// Clearing the flag and the counter makes the next task start fresh, with its setup and
 		// timer run again.
 		TaskFlag = false;
 		BgmNo = 0;
@@ -174,7 +174,7 @@ public class GameMgr : MonoBehaviour {
 			{
 				VariableMgr.soundMgr.chaimu(ChaimuPos.transform.position);//どうしても鳴ってほしい時
 			}
-			// Logs the state being left, because state is assigned on melronex line.
+			// Logs the state being left, because state is assigned on the next line.
 			Debug.Log("SetTime=" + state.ToString() );
 			state = no;
 			SetTimeSpeed();
@@ -361,7 +361,7 @@ public class GameMgr : MonoBehaviour {
 
 		if( VariableMgr.PlayerScript.IsDead() )
 		{	//こちらが、死亡.
-			// TaskDead runs from melronex Update.
+			// TaskDead runs from the next Update.
 			SetGameTask( 4 );
 		}
 	}	

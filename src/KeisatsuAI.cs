@@ -246,7 +246,7 @@ public class KeisatsuAI : MonoBehaviour
 			// death.
 			if (ai.PlayerDistance > 64.0f || VariableMgr.PlayerScript.IsDead())
 			{ // プレイヤーの死が確認できたとき
-				// State goes back to Normal so melronex frame can issue GoHome or GoSchool again.
+				// State goes back to Normal so the next frame can issue GoHome or GoSchool again.
 				InitFlag();
 				LockPlayerFlag = false;
 			}

@@ -21,7 +21,7 @@ public class PickPointEnemy : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only arms the grab. The joint is made on melronex OnTriggerStay with a Pushable.
+	/// Only arms the grab. The joint is made on the next OnTriggerStay with a Pushable.
 	/// </summary>
 	public bool	OnPush()
 	{

@@ -261,7 +261,7 @@ public class PlayerTalk : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clears both the prompt and the target, so melronex collision can set a new one.
+    /// Clears both the prompt and the target, so the next collision can set a new one.
     /// </summary>
     void RemoveArrow() {
         if (StudentArrowObj) {

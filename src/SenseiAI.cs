@@ -258,7 +258,7 @@ public class SenseiAI : MonoBehaviour {
 		anim.SetTrigger("ohayou");
 		state = StateTypeSensei.Hello;
 		TaskCount = 0.0f;
-		// After 4 s the state returns to Normal, and the timetable issues a fresh move on melronex
+		// After 4 s the state returns to Normal, and the timetable issues a fresh move on the next
 		// frame.
 		this.Invoke("SetAINormal",4.0f);
 		return true;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Needs at least two sprites, because the first transition uses index 1. Each slide shows for 2 s,
-/// then melronex one slides in over 1 s.
+/// then the next one slides in over 1 s.
 /// </summary>
 public class Slideshow : MonoBehaviour 
 {

@@ -227,7 +227,7 @@ public class StudentWeapon : MonoBehaviour
 			bLookF = false;
 			smoothLook.EndLook(0.5f);
 		}
-		// When not looking, focus is kept 1 unit ahead of the head so melronex look starts from
+		// When not looking, focus is kept 1 unit ahead of the head so the next look starts from
 		// straight ahead.
 		if (!bLookF)
 		{

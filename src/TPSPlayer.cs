@@ -585,7 +585,7 @@ public class TPSPlayer : MonoBehaviour
 		this.PlaySe(0);
 	}
 	/// <summary>
-	/// The weapon is saved at once, so it returns on melronex Start. Number 0 clears the grab flag
+	/// The weapon is saved at once, so it returns on the next Start. Number 0 clears the grab flag
 	/// and skips creation and IK.
 	/// </summary>
 	public void SetWepon(int no) {

@@ -227,7 +227,7 @@ namespace MelroNex
         /// <summary>
         /// call every frame
         /// </summary>
-        /// <param name="force">Collality force. skinned mesh is updated if the collider is moved</param>
+        /// <param name="force">External force. skinned mesh is updated if the collider is moved</param>
         public void DoUpdate(Vector3 force, List<PhysicalBoneCollider> globalColliders, float loop, Vector3 globalPos, float dt)
         {
             //collider first

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace MelroNex
 {
 	/// <summary>
-	/// Steps bone roots at a fixed rate set by solveRate, carrying leftover frame time to melronex
+	/// Steps bone roots at a fixed rate set by solveRate, carrying leftover frame time to the next
 	/// frame.
 	/// </summary>
 	public class PhysicalBoneManager : MonoBehaviour

@@ -61,7 +61,7 @@ namespace MelroNex
 			forceTimer2 += Time.deltaTime;
 			
 			if (forceTimer1 < forceTime1) {
-				// Eases toward melronex random target over forceTime1 (1 s). The +0.2 keeps force1
+				// Eases toward the next random target over forceTime1 (1 s). The +0.2 keeps force1
 				// in 0.2 to 1.0.
 				force1 = Mathf.Lerp (prevRand1, rand1, forceTimer1 / forceTime1) + 0.2f;
 			} else {

@@ -36,7 +36,7 @@ namespace Velnotia.Admob
 		}
 
 		/// <summary>
-		/// Hide keeps the view; melronex Show call destroys it.
+		/// Hide keeps the view; the next Show call destroys it.
 		/// </summary>
 		public void HideBanner()
 		{
