@@ -25,7 +25,7 @@ public class DrinkModel : MonoBehaviour
 		}	
 		
 		// No must be a valid index into ModelList.
-		model = (GameObject)Instantiate(ModelList[No],transform.position,transform.rotation); 
+		model = Instantiate(ModelList[No],transform.position,transform.rotation); 
 		model.transform.parent = transform;
 		m_No = No;
 		return model;

@@ -31,7 +31,7 @@ public class HpDisp : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        obj = (GameObject)Instantiate(HpObj);
+        obj = Instantiate(HpObj);
         obj.transform.LookAt(Camera.main.transform);
 
         now = obj.transform.FindChild("HpNow");

@@ -29,7 +29,7 @@ public class NpcModel : MonoBehaviour {
 		}
 
 		//モデルを生成する
-		model = GameObject.Instantiate(ModelList[costumeno], obj.transform.position, obj.transform.rotation) as GameObject;
+		model = GameObject.Instantiate(ModelList[costumeno], obj.transform.position, obj.transform.rotation);
 		ParrentObj = obj;
 		model.transform.parent = obj.transform;
 

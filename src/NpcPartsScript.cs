@@ -25,7 +25,7 @@ public class NpcPartsScript : MonoBehaviour {
 	public void Create(int GirlNo,int GenderNo)
 	{
 		//服を作る
-		GameObject macro = (GameObject)Instantiate(ScriptObj, this.transform.position, Quaternion.identity);
+		GameObject macro = Instantiate(ScriptObj, this.transform.position, Quaternion.identity);
 		macro.transform.parent = this.transform;
 		// Local pose is copied from the prefab after parenting, so the prefab's offsets apply
 		// relative to this object.

@@ -49,7 +49,7 @@ public class NPCWeapon : MonoBehaviour {
 		}
 
 		// WeaponNo must be a valid WeponList index.
-		WeaponObj = GameObject.Instantiate(WeponList[WeaponNo], trans.position, trans.rotation) as GameObject;
+		WeaponObj = GameObject.Instantiate(WeponList[WeaponNo], trans.position, trans.rotation);
 		WeaponObj.transform.parent = trans;
 		// Prefab local offsets are reapplied after parenting to the right hand.
 		WeaponObj.transform.localPosition = WeponList[WeaponNo].transform.localPosition;

@@ -11,7 +11,7 @@ public class ObjectMgr : MonoBehaviour {
 	/// </summary>
 	public GameObject Add(int no,Vector3 pos,Quaternion rot)
 	{
-		GameObject	obj = GameObject.Instantiate(ObjectList[no],pos ,rot ) as GameObject ;
+		GameObject	obj = GameObject.Instantiate(ObjectList[no],pos ,rot );
 		return obj;
 	}
 

@@ -13,7 +13,7 @@ public class PlayerFemale : MonoBehaviour {
     /// Spawns modelList[0] here with no rotation. The caller owns the copy.
     /// </summary>
     public GameObject CreateObj() {
-        GameObject obj = Instantiate(modelList[0], this.transform.position, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(modelList[0], this.transform.position, Quaternion.identity);
         return obj;
     }
     // Update is called once per frame

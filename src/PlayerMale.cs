@@ -13,7 +13,7 @@ public class PlayerMale : MonoBehaviour {
     /// Spawns modelList[0] here with no rotation and returns it to the caller.
     /// </summary>
     public GameObject CreateObj() {
-        GameObject obj = Instantiate(modelList[0], this.transform.position, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(modelList[0], this.transform.position, Quaternion.identity);
         return obj;
     }
 

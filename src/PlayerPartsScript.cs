@@ -13,7 +13,7 @@ public class PlayerPartsScript : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        GameObject obj = Instantiate(ScriptObj, this.transform.position, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(ScriptObj, this.transform.position, Quaternion.identity);
         obj.transform.parent = this.transform;
         // Parenting kept the world pose, so the prefab's local pose is copied over.
         obj.transform.localPosition = ScriptObj.transform.localPosition;

@@ -43,7 +43,7 @@ public class PlayerTalk : MonoBehaviour {
         }
         UIIndex = Index;
         // Placed 0.3 above the head transform and parented to it, so the prompt follows the head.
-        StudentArrowObj = Instantiate(ArrowObj, trans.position + trans.up * 0.3f, Quaternion.identity) as GameObject;
+        StudentArrowObj = Instantiate(ArrowObj, trans.position + trans.up * 0.3f, Quaternion.identity);
         StudentArrowObj.transform.parent = trans;
         TalkGirlObj = obj;
         TextMesh text = StudentArrowObj.GetComponentInChildren<TextMesh>();

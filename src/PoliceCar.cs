@@ -78,7 +78,7 @@ public class PoliceCar : MonoBehaviour {
 			// below.
 			Destroy (this.gameObject);
 			Destroy (this);
-			GameObject obj = (GameObject)Instantiate (CarObj, this.transform.position, this.transform.rotation);
+			GameObject obj = Instantiate (CarObj, this.transform.position, this.transform.rotation);
 
 			Rigidbody kosinogi_rid = obj.GetComponent<Rigidbody> ();
 			if (kosinogi_rid)

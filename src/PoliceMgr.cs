@@ -38,7 +38,7 @@ public class PoliceMgr : MonoBehaviour {
         if (bFlag[GirlNo]) { return false; }
         index++;
         index %= PoliceObjList.Length;
-        GameObject obj = Instantiate(PoliceObjList[index], PositionObj.transform.position, PositionObj.transform.rotation) as GameObject;
+        GameObject obj = Instantiate(PoliceObjList[index], PositionObj.transform.position, PositionObj.transform.rotation);
         KeisatsuAI PoliceScript = obj.GetComponent<KeisatsuAI>();
         PoliceScript.SetShitaiPos(shitaiPos, GirlNo);
         SetAppearFlag(GirlNo, true);

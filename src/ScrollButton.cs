@@ -60,7 +60,7 @@ public class ScrollButton : MonoBehaviour
             // see BUTTON_COUNT.
             int number = i;
 
-            GameObject instance = (GameObject)Instantiate(btnPref);
+            GameObject instance = Instantiate(btnPref);
             instance.transform.SetParent(content, false);
 
 

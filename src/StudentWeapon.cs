@@ -36,7 +36,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void Delete()
 	{
-		if ((bool)WeaponObj)
+		if (WeaponObj)
 		{
 			Object.Destroy(WeaponObj);
 		}
@@ -49,7 +49,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void DeleteItem()
 	{
-		if ((bool)WeaponObj)
+		if (WeaponObj)
 		{
 			Object.Destroy(WeaponObj);
 		}
@@ -66,14 +66,14 @@ public class StudentWeapon : MonoBehaviour
 		ai = test;
 		if (WeaponNo == 0)
 		{
-			if ((bool)WeaponObj)
+			if (WeaponObj)
 			{
 				Object.Destroy(WeaponObj);
 			}
 			return;
 		}
 		Transform transform = ((WeaponNo != 1) ? RightHandTrans : LeftShoulderTrans);
-		if ((bool)WeaponObj)
+		if (WeaponObj)
 		{
 			Object.Destroy(WeaponObj);
 		}
@@ -100,7 +100,7 @@ public class StudentWeapon : MonoBehaviour
 	/// </summary>
 	public void GotGiftAnimation()
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.GotGiftAnimation();
 		}
@@ -108,7 +108,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void PhoneAppearAnimation()
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.PhoneAppearAnimation();
 		}
@@ -116,7 +116,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void AnimationPhone()
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.AnimationPhone();
 		}
@@ -124,7 +124,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void TackleAnimation()
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.TackleAnimation();
 		}
@@ -133,7 +133,7 @@ public class StudentWeapon : MonoBehaviour
 	public void AttackAnimation(string str)
 	{
 		// Only the "start" event is passed on.
-		if (str == "start" && (bool)ai)
+		if (str == "start" && ai)
 		{
 			ai.AttackAnimation(str);
 		}
@@ -141,7 +141,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void AnimKiss(string str)
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.AnimKiss(str);
 		}
@@ -149,7 +149,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void TalkAnim()
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.TalkAnim();
 		}
@@ -157,7 +157,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void FollowMeAnimation()
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.FollowMeAnimation();
 		}
@@ -165,7 +165,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void OhayouAnimation()
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.OhayouAnimation();
 		}
@@ -173,7 +173,7 @@ public class StudentWeapon : MonoBehaviour
 
 	public void ByeByeAnimation()
 	{
-		if ((bool)ai)
+		if (ai)
 		{
 			ai.ByeByeAnimation();
 		}
@@ -197,7 +197,7 @@ public class StudentWeapon : MonoBehaviour
 		else if (state == GirlAI.StateType.Shock)
 		{
 			HumanAI aI = ai.GetAI();
-			if ((bool)aI.ShitaiObj)
+			if (aI.ShitaiObj)
 			{
 				smoothLook.Look(aI.ShitaiObj.transform, 0.5f);
 				bLookF = true;

@@ -13,7 +13,7 @@ public class ragdoll : MonoBehaviour
     /// </summary>
     public GameObject GenerateRemake(Transform originalRoot, Vector3 velocity, Vector3 scale)
     {
-        GameObject ragdoll = (GameObject)Instantiate(ragdollPrefab, originalRoot.transform.position, originalRoot.transform.rotation);
+        GameObject ragdoll = Instantiate(ragdollPrefab, originalRoot.transform.position, originalRoot.transform.rotation);
         ragdoll.transform.localScale = scale;
         return ragdoll;
     }
