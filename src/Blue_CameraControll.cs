@@ -5,8 +5,8 @@ using UnityEngine;
 public class Blue_CameraControll : MonoBehaviour 
 {
 	public GameObject new_Position;
-	Transform from_iniPos;
 	Transform to_iniPos;
+	Transform from_iniPos;
 
 	public Vector3 offset_Vector;
 	public float smooth_speed;
@@ -14,8 +14,8 @@ public class Blue_CameraControll : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		from_iniPos = new_Position.transform;
-		to_iniPos = this.transform;
+		to_iniPos = new_Position.transform;
+		from_iniPos = this.transform;
 	}
 
 	// Update is called once per frame
@@ -23,6 +23,6 @@ public class Blue_CameraControll : MonoBehaviour
 	{
 		// Lerps from the current position each frame, so smooth_speed is a per-frame fraction,
 		// clamped to 0–1.
-		transform.position = Vector3.Lerp(to_iniPos.position, from_iniPos.position + offset_Vector, smooth_speed);
+		transform.position = Vector3.Lerp(from_iniPos.position, to_iniPos.position + offset_Vector, smooth_speed);
 	}
 }

@@ -84,10 +84,10 @@ public class ClubLeaderAI : MonoBehaviour
             model.SetStyle(meganeno, hatno, bodyno, hairno, haircolor);
             model.Create(ClubNo, 0);
         }
-        NpcFaceTexChange model2 = GetComponentInChildren<NpcFaceTexChange>();
-        if (model2)
+        NpcFaceTexChange face = GetComponentInChildren<NpcFaceTexChange>();
+        if (face)
         {
-            model2.SetFace(faceno);
+            face.SetFace(faceno);
         }
     }
 

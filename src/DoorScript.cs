@@ -27,7 +27,7 @@ public class DoorScript : MonoBehaviour
 		if(other.gameObject.CompareTag("Player") || other.gameObject.CompareTag("Enemy") || other.gameObject.CompareTag("Neko") || other.gameObject.CompareTag("Sensei"))
 		{
 			// Any one leaving closes the door even if another is still inside the trigger.
-			bool flag = doormove.CloseDoor();
+			doormove.CloseDoor();
 		}
     }
 	

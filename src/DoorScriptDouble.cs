@@ -28,7 +28,7 @@ public class DoorScriptDouble : MonoBehaviour
 		if(other.gameObject.CompareTag("Player") || other.gameObject.CompareTag("Enemy") || other.gameObject.CompareTag("Neko") || other.gameObject.CompareTag("Sensei"))
 		{
 			// Both halves close when anyone leaves.
-			bool flag = doormoveR.CloseDoor();
+			doormoveR.CloseDoor();
 			doormoveL.CloseDoor();
 		}
     }

@@ -119,9 +119,9 @@ public class GirlAI : MonoBehaviour
 
 			if( m_Index>0 )
 			{
-				int flg;
-				flg = (m_Index / 10);
-				tmppos.z -= (flg*2.8f);
+				int row;
+				row = (m_Index / 10);
+				tmppos.z -= (row*2.8f);
 			}
 			transform.rotation = Quaternion.Euler(new Vector3(0f,180f,0f)); 
 		}
@@ -254,11 +254,11 @@ public class GirlAI : MonoBehaviour
 			script.SetStyle(VariableMgr.StudentDataList[m_Index].meganeno,VariableMgr.StudentDataList[m_Index].hatno,VariableMgr.StudentDataList[m_Index].bodyno,VariableMgr.StudentDataList[m_Index].HairNo,VariableMgr.StudentDataList[m_Index].HairColor);
 			script.Create(VariableMgr.StudentDataList[m_Index].HairNo,VariableMgr.StudentDataList[m_Index].GenderNo);
 		}
-		NpcFaceTexChange script2;
-		script2 = GetComponentInChildren<NpcFaceTexChange>();
-		if( script2 )
+		NpcFaceTexChange face;
+		face = GetComponentInChildren<NpcFaceTexChange>();
+		if( face )
 		{
-			script2.SetFace(VariableMgr.StudentDataList[m_Index].FaceNo);
+			face.SetFace(VariableMgr.StudentDataList[m_Index].FaceNo);
 		}
 		m_Weapon = GetComponentInChildren<StudentWeapon>();
 		if( m_Weapon )
@@ -323,11 +323,11 @@ public class GirlAI : MonoBehaviour
 		}
 
 		// Face
-		NpcFaceTexChange script2;
-		script2 = GetComponentInChildren<NpcFaceTexChange>();
-		if( script2 )
+		NpcFaceTexChange face;
+		face = GetComponentInChildren<NpcFaceTexChange>();
+		if( face )
 		{
-			script2.SetFace(VariableMgr.StudentDataList[m_Index].FaceNo);
+			face.SetFace(VariableMgr.StudentDataList[m_Index].FaceNo);
 		}
 		// シャウト位置
 		SeatPos = VariableMgr.posmgr.GetSeatObj(VariableMgr.StudentDataList[m_Index].StudentNo).transform.position;

@@ -25,15 +25,15 @@ public class NpcPartsScript : MonoBehaviour {
 	public void Create(int GirlNo,int GenderNo)
 	{
 		//服を作る
-		GameObject macro = Instantiate(ScriptObj, this.transform.position, Quaternion.identity);
-		macro.transform.parent = this.transform;
+		GameObject obj = Instantiate(ScriptObj, this.transform.position, Quaternion.identity);
+		obj.transform.parent = this.transform;
 		// Local pose is copied from the prefab after parenting, so the prefab's offsets apply
 		// relative to this object.
-		macro.transform.localPosition = ScriptObj.transform.localPosition;
-		macro.transform.localRotation = ScriptObj.transform.localRotation;
-		macro.transform.localScale = ScriptObj.transform.localScale;
+		obj.transform.localPosition = ScriptObj.transform.localPosition;
+		obj.transform.localRotation = ScriptObj.transform.localRotation;
+		obj.transform.localScale = ScriptObj.transform.localScale;
 
-		PlayerBoneHead	head = macro.GetComponent<PlayerBoneHead>();
+		PlayerBoneHead	head = obj.GetComponent<PlayerBoneHead>();
 		bool	bOutput = false;
 		// GraphicsNo 2 is the "High" setting on the options screen; only then is bOutput true.
 		if ( SaveData.GraphicsNo == 2 )

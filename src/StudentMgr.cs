@@ -27,10 +27,9 @@ public class StudentMgr : MonoBehaviour
 		}
 		if (index < 107)
 		{
-			bool flag = SaveManager.m_data.bStudentHomeFlag[index];
 			// Slots not yet home come up about every 1/24 s (24 × deltaTime passes 1), and home
 			// slots about once a second.
-			if (!flag)
+			if (!SaveManager.m_data.bStudentHomeFlag[index])
 			{
 				framecount += 24f * Time.deltaTime;
 			}
@@ -49,88 +48,86 @@ public class StudentMgr : MonoBehaviour
 						{
 						case 0:
 						{
-							GameObject gameObject3 = Object.Instantiate(GirlPrefub);
-							GirlAI component3 = gameObject3.GetComponent<GirlAI>();
+							GirlAI girlAI = Object.Instantiate(GirlPrefub).GetComponent<GirlAI>();
 							// Mode 1 restores the saved weapon, costume and position. Other modes
 							// use weapon 1, the shared costume and the start position.
 							if (SaveData.GameMode == 1)
 							{
-								component3.Create(index, SaveManager.m_data.StudentWeapon[index], SaveManager.m_data.StudentCostumeFemale[index]);
+								girlAI.Create(index, SaveManager.m_data.StudentWeapon[index], SaveManager.m_data.StudentCostumeFemale[index]);
 								if (!SaveManager.m_data.bStudentHomeFlag[index])
 								{
-									component3.WarpSavePos();
+									girlAI.WarpSavePos();
 								}
 								else
 								{
-									component3.WarpHomePos();
+									girlAI.WarpHomePos();
 								}
 							}
 							else
 							{
-								component3.Create(index, 1, SaveData.StudentCostumeNo_Female);
+								girlAI.Create(index, 1, SaveData.StudentCostumeNo_Female);
 								if (!SaveManager.m_data.bStudentHomeFlag[index])
 								{
-									component3.WarpStartPos();
+									girlAI.WarpStartPos();
 								}
 								else
 								{
-									component3.WarpHomePos();
+									girlAI.WarpHomePos();
 								}
 							}
 							break;
 						}
 						case 1:
 						{
-							GameObject gameObject2 = Object.Instantiate(BoyPrefub);
-							GirlAI component2 = gameObject2.GetComponent<GirlAI>();
+							GirlAI girlAI = Object.Instantiate(BoyPrefub).GetComponent<GirlAI>();
 							if (SaveData.GameMode == 1)
 							{
-								component2.Create(index, SaveManager.m_data.StudentWeapon[index], SaveManager.m_data.StudentCostumeMale[index]);
+								girlAI.Create(index, SaveManager.m_data.StudentWeapon[index], SaveManager.m_data.StudentCostumeMale[index]);
 								if (!SaveManager.m_data.bStudentHomeFlag[index])
 								{
-									component2.WarpSavePos();
+									girlAI.WarpSavePos();
 								}
 								else
 								{
-									component2.WarpHomePos();
+									girlAI.WarpHomePos();
 								}
 							}
 							else
 							{
-								component2.Create(index, 1, SaveData.StudentCostumeNo_Male);
+								girlAI.Create(index, 1, SaveData.StudentCostumeNo_Male);
 								if (!SaveManager.m_data.bStudentHomeFlag[index])
 								{
-									component2.WarpStartPos();
+									girlAI.WarpStartPos();
 								}
 								else
 								{
-									component2.WarpHomePos();
+									girlAI.WarpHomePos();
 								}
 							}
 							break;
 						}
 						case 2:
 						{
-							SenseiAI component6 = Object.Instantiate(SenseiPrefub).GetComponent<SenseiAI>();
-							component6.Create(index);
+							SenseiAI senseiAI = Object.Instantiate(SenseiPrefub).GetComponent<SenseiAI>();
+							senseiAI.Create(index);
 							if (SaveData.GameMode == 1)
 							{
 								if (!SaveManager.m_data.bStudentHomeFlag[index])
 								{
-									component6.WarpSavePos();
+									senseiAI.WarpSavePos();
 								}
 								else
 								{
-									component6.WarpHomePos();
+									senseiAI.WarpHomePos();
 								}
 							}
 							else if (!SaveManager.m_data.bStudentHomeFlag[index])
 							{
-								component6.WarpStartPos();
+								senseiAI.WarpStartPos();
 							}
 							else
 							{
-								component6.WarpHomePos();
+								senseiAI.WarpHomePos();
 							}
 							break;
 						}
@@ -142,28 +139,26 @@ public class StudentMgr : MonoBehaviour
 						{
 						case 0:
 						{
-							GameObject gameObject4 = Object.Instantiate(GirlPrefub);
-							GirlAI component4 = gameObject4.GetComponent<GirlAI>();
-							component4.Create(index, 0, SaveManager.m_data.StudentCostumeFemale[index]);
-							component4.WarpSavePos();
-							component4.OnDead(new Vector3(0f, 0f, 0f));
+							GirlAI girlAI = Object.Instantiate(GirlPrefub).GetComponent<GirlAI>();
+							girlAI.Create(index, 0, SaveManager.m_data.StudentCostumeFemale[index]);
+							girlAI.WarpSavePos();
+							girlAI.OnDead(new Vector3(0f, 0f, 0f));
 							break;
 						}
 						case 1:
 						{
-							GameObject gameObject = Object.Instantiate(BoyPrefub);
-							GirlAI component = gameObject.GetComponent<GirlAI>();
-							component.Create(index, 0, SaveManager.m_data.StudentCostumeMale[index]);
-							component.WarpSavePos();
-							component.OnDead(new Vector3(0f, 0f, 0f));
+							GirlAI girlAI = Object.Instantiate(BoyPrefub).GetComponent<GirlAI>();
+							girlAI.Create(index, 0, SaveManager.m_data.StudentCostumeMale[index]);
+							girlAI.WarpSavePos();
+							girlAI.OnDead(new Vector3(0f, 0f, 0f));
 							break;
 						}
 						case 2:
 						{
-							SenseiAI component5 = Object.Instantiate(SenseiPrefub).GetComponent<SenseiAI>();
-							component5.Create(index);
-							component5.WarpSavePos();
-							component5.OnDead(new Vector3(0f, 0f, 0f));
+							SenseiAI senseiAI = Object.Instantiate(SenseiPrefub).GetComponent<SenseiAI>();
+							senseiAI.Create(index);
+							senseiAI.WarpSavePos();
+							senseiAI.OnDead(new Vector3(0f, 0f, 0f));
 							break;
 						}
 						}

@@ -72,13 +72,13 @@ public class StudentWeapon : MonoBehaviour
 			}
 			return;
 		}
-		Transform transform = ((WeaponNo != 1) ? RightHandTrans : LeftShoulderTrans);
+		Transform trans = ((WeaponNo != 1) ? RightHandTrans : LeftShoulderTrans);
 		if (WeaponObj)
 		{
 			Object.Destroy(WeaponObj);
 		}
-		WeaponObj = Object.Instantiate(WeponList[WeaponNo], transform.position, transform.rotation);
-		WeaponObj.transform.parent = transform;
+		WeaponObj = Object.Instantiate(WeponList[WeaponNo], trans.position, trans.rotation);
+		WeaponObj.transform.parent = trans;
 		// The prefab's local offsets are copied after parenting, so they apply relative to the
 		// bone.
 		WeaponObj.transform.localPosition = WeponList[WeaponNo].transform.localPosition;
@@ -196,10 +196,10 @@ public class StudentWeapon : MonoBehaviour
 		}
 		else if (state == GirlAI.StateType.Shock)
 		{
-			HumanAI aI = ai.GetAI();
-			if (aI.ShitaiObj)
+			HumanAI humanAI = ai.GetAI();
+			if (humanAI.ShitaiObj)
 			{
-				smoothLook.Look(aI.ShitaiObj.transform, 0.5f);
+				smoothLook.Look(humanAI.ShitaiObj.transform, 0.5f);
 				bLookF = true;
 			}
 			else if (bLookF)
@@ -210,8 +210,8 @@ public class StudentWeapon : MonoBehaviour
 		}
 		else if (state == GirlAI.StateType.GoHome && ai.IsShock())
 		{
-			HumanAI aI2 = ai.GetAI();
-			if (aI2.PlayerDistance < 6f)
+			HumanAI humanAI = ai.GetAI();
+			if (humanAI.PlayerDistance < 6f)
 			{
 				smoothLook.Look(VariableMgr.PlayerScript.GetHeadTransform(), 0.5f);
 				bLookF = true;

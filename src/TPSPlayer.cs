@@ -865,8 +865,8 @@ public class TPSPlayer : MonoBehaviour
 			head_pos.y = 0;
 			var vec = head_pos*-1;
 			var ang = Vector3.Angle(Vector3.forward, vec);
-			var cross = Vector3.Dot(vec, Vector3.right);
-			var sign = cross > 0 ? 1 : -1;
+			var dot = Vector3.Dot(vec, Vector3.right);
+			var sign = dot > 0 ? 1 : -1;
 			this.m_OrbitCom.Rotation = 
 				180+sign*ang;
 			this.m_OrbitCom.Smoothing = true;
@@ -1173,9 +1173,9 @@ public class TPSPlayer : MonoBehaviour
 				{
 					var obj = this.playerTalk.GetTalkingObj();
 					if(obj) {
-						var keisatsu = obj.GetComponent<ClubLeaderAI>();
-						if(keisatsu) {
-							keisatsu.Start_Club();
+						var leaderAI = obj.GetComponent<ClubLeaderAI>();
+						if(leaderAI) {
+							leaderAI.Start_Club();
 						}
 					}
 				}

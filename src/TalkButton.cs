@@ -7,9 +7,9 @@ public class TalkButton : MonoBehaviour
 
 	private void Start()
 	{
-		Button component = base.transform.GetComponent<Button>();
+		Button button = base.transform.GetComponent<Button>();
 		// The listener reads the field when clicked, so later changes to no take effect.
-		component.onClick.AddListener(delegate
+		button.onClick.AddListener(delegate
 		{
 			OnClick(no);
 		});

@@ -87,11 +87,11 @@ namespace Common
 			GameObject[] sensei = GameObject.FindGameObjectsWithTag("Sensei");
 			for(int i=0;i<sensei.Length;i++)
 			{
-				SenseiAI gi = sensei[i].transform.GetComponent<SenseiAI>();
-				if(gi)
+				SenseiAI sai = sensei[i].transform.GetComponent<SenseiAI>();
+				if(sai)
 				{
-					gi.InitFlag();
-					gi.InitAnimation();
+					sai.InitFlag();
+					sai.InitAnimation();
 				}
 			}
 		}

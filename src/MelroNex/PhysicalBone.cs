@@ -150,20 +150,20 @@ namespace MelroNex
             softBones[boneCount] = new PhysicalBoneBase(tf, boneAttribute[boneCount], centerPos, deep, boneCount);
             boneCount++;
 
-            int nderDeep = 0;
+            int underDeep = 0;
 
             for (int i = 0; i < tf.childCount; i++)
             {
                 if (tf.GetChild(i) != null)
                 {
                     int nextDeep = setupBone(tf.GetChild(i), deep);
-                    if (nextDeep > nderDeep)
+                    if (nextDeep > underDeep)
                     {
-                        nderDeep = nextDeep;
+                        underDeep = nextDeep;
                     }
                 }
             }
-            return nderDeep;
+            return underDeep;
         }
 
         /// <summary>

@@ -24,9 +24,9 @@ namespace TMPro.Examples
 			{
 				if (SpawnType == 0)
 				{
-					GameObject gameObject = new GameObject();
-					gameObject.transform.position = new Vector3(0f, 0f, 0f);
-					TextMeshPro textMeshPro = gameObject.AddComponent<TextMeshPro>();
+					GameObject go = new GameObject();
+					go.transform.position = new Vector3(0f, 0f, 0f);
+					TextMeshPro textMeshPro = go.AddComponent<TextMeshPro>();
 					textMeshPro.alignment = TextAlignmentOptions.Center;
 					textMeshPro.fontSize = 96f;
 					textMeshPro.text = "@";
@@ -35,9 +35,9 @@ namespace TMPro.Examples
 				}
 				else
 				{
-					GameObject gameObject2 = new GameObject();
-					gameObject2.transform.position = new Vector3(0f, 0f, 0f);
-					TextMesh textMesh = gameObject2.AddComponent<TextMesh>();
+					GameObject go = new GameObject();
+					go.transform.position = new Vector3(0f, 0f, 0f);
+					TextMesh textMesh = go.AddComponent<TextMesh>();
 					// A legacy TextMesh needs the font's material on its renderer as well as the
 					// font itself.
 					textMesh.GetComponent<Renderer>().sharedMaterial = TheFont.material;
