@@ -400,7 +400,7 @@ public class GameMgr : MonoBehaviour {
 		Common.Ad.OnRewarded();
 		// Returning to task 0 resets TaskFlag and TaskCount, so a later death runs the setup and
 		// the 16 second count again.
-		GameMgr.SetGameTask( 0 );
+		GameMgr.SetGameTask( (int)ETaskResult.eRetry );
 	}
 
 	//ゲームループで回っている関数.

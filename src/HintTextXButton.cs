@@ -78,7 +78,7 @@ public class HintTextXButton : MonoBehaviour {
             }
             else
             // スコップ
-            if (VariableMgr.PlayerScript.WeponNo == 2) {
+            if (VariableMgr.PlayerScript.WeponNo == (int)PlayerWeapon.EWeaponType.eShovel) {
                 SetXButtonTextString("(X) Dig", 5);
             }
             else
@@ -89,12 +89,12 @@ public class HintTextXButton : MonoBehaviour {
                 }
             else
             // ダッシュ
-            if (VariableMgr.PlayerScript.WeponNo == 11) {
+            if (VariableMgr.PlayerScript.WeponNo == (int)PlayerWeapon.EWeaponType.eBike) {
                 SetXButtonTextString("(X) Dash", 7);
             }
             else
             // ファイア
-            if (VariableMgr.PlayerScript.WeponNo == 12) {
+            if (VariableMgr.PlayerScript.WeponNo == (int)PlayerWeapon.EWeaponType.eGun) {
                 SetXButtonTextString("(X) Fire", 8);
             }
             else
@@ -105,20 +105,20 @@ public class HintTextXButton : MonoBehaviour {
             }
             else
             // ドリンク
-            if (VariableMgr.PlayerScript.WeponNo == 16) {
+            if (VariableMgr.PlayerScript.WeponNo == (int)PlayerWeapon.EWeaponType.eDrink) {
                 SetXButtonTextString("(X) Drink", 10);
             }
             else
             // プレゼント
-            if (VariableMgr.PlayerScript.WeponNo == 17 && VariableMgr.PlayerScript.playerTalk.IsStudent())
+            if (VariableMgr.PlayerScript.WeponNo == (int)PlayerWeapon.EWeaponType.eGift && VariableMgr.PlayerScript.playerTalk.IsStudent())
             {
                 SetXButtonTextString("(X) Gift", 11);
             }
             else
             // なにものか持って(素手、スコップ、ガムテープ、ガドリング、マジック、ドリンク、プレゼント以外)
             if (VariableMgr.PlayerScript.WeponNo != 0 &&
-                VariableMgr.PlayerScript.WeponNo != 14 && VariableMgr.PlayerScript.WeponNo != 15 && 
-                VariableMgr.PlayerScript.WeponNo != 17)
+                VariableMgr.PlayerScript.WeponNo != (int)PlayerWeapon.EWeaponType.eRadio && VariableMgr.PlayerScript.WeponNo != (int)PlayerWeapon.EWeaponType.eSkate && 
+                VariableMgr.PlayerScript.WeponNo != (int)PlayerWeapon.EWeaponType.eGift)
             {
                 SetXButtonTextString("(X) Attack", 12);
             }

@@ -39,10 +39,10 @@ public class PlayerWeapon : MonoBehaviour {
         Transform tform;
         if (WeaponNo == 7) {
             tform = HeadObj.transform;                      //くらげを頭にかぶせる場合は、追加の骨
-        } else if (WeaponNo == 14) {
+        } else if (WeaponNo == (int)EWeaponType.eRadio) {
             tform = LShoulderObj.transform;
         }
-        else if (WeaponNo == 11 || WeaponNo == 8 || WeaponNo == 15) {
+        else if (WeaponNo == (int)EWeaponType.eBike || WeaponNo == 8 || WeaponNo == (int)EWeaponType.eSkate) {
             tform = RootObj.transform;                      //包丁はモデルの下の骨
         } else {
             tform = RightHandObj.transform;                      //刀、爆弾、

@@ -612,7 +612,7 @@ public class TPSPlayer : MonoBehaviour
 			this.WeponNo == (int)PlayerWeapon.EWeaponType.eGift ||
 			this.WeponNo == (int)PlayerWeapon.EWeaponType.eRadio ||
 			this.WeponNo == (int)PlayerWeapon.EWeaponType.eSword ||
-			this.WeponNo == 0) {
+			this.WeponNo == (int)PlayerModel.EWepon.eNone) {
 			this.bGrabWeaponFlag = false;
 		}
 		else {
@@ -1583,7 +1583,7 @@ public class TPSPlayer : MonoBehaviour
 			return;
 		}
 		if(this.WeaponData.WeaponObj == null) {
-			this.WeponNo = 0;
+			this.WeponNo = (int)PlayerModel.EWepon.eNone;
 			return;
 		}
 		if(this.WeponNo == 
